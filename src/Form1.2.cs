@@ -15,6 +15,7 @@ using System.Net.Mail;
 using System.Reflection;
 using System.Net.NetworkInformation;
 using BrightIdeasSoftware;
+using ExMessageProperties;
 using Microsoft.Win32;
 using Aspose.Email.Mapi;
 using System.Management;

@@ -1,5 +1,6 @@
 using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Pst;
+using ExMessageProperties;
 using MetroFramework;
 using MetroFramework.Controls;
 using Microsoft.Exchange.WebServices.Data;

@@ -1,16 +1,10 @@
 namespace GarnoTor
 {
     using Aspose.Email;
-    using Aspose.Email.Clients.Exchange.WebService;
     using Aspose.Email.Clients.Imap;
-    using Aspose.Email.Clients.Pop3;
-    using Aspose.Email.FileFormats.Compression;
-    using Aspose.Email.FileFormats.Vcf;
     using Aspose.Email.Mapi;
-    using Aspose.Email.Mime;
     using Aspose.Email.Storage.Pst;
     using BrightIdeasSoftware;
-    using CAMAPI;
     using ExMessageProperties;
     using Microsoft.Exchange.WebServices.Data;
     using Microsoft.Win32;

@@ -705,7 +705,7 @@ namespace GarnoTor
         string AddFolderOSTPST(string folderPath, string FolderType)
         {
 
-            string[] paths = folderPath.Split(Path.DirectorySeparatorChar);
+            string[] paths = folderPath.Split('\\');
             if (FolderType == "Appointment" || FolderType.ToLower().Contains("calendar") || FolderType.ToLower().Contains("appointment"))
             {
                 FolderType = "IPF.Appointment";
@@ -800,7 +800,7 @@ namespace GarnoTor
         {
             try
             {
-                string[] paths = FolderPath.Split(Path.DirectorySeparatorChar);
+                string[] paths = FolderPath.Split('\\');
                 FolderInfo curNodeTemp = pst.RootFolder;
                 foreach (string sz in paths)
                 {

@@ -465,10 +465,9 @@ namespace GarnoTor
                                         try
                                         {
                                             var currentFolderInfo = personalStorage1.GetFolderById(item.folderInfo.EntryId);
-                                            FolderPath = destinationPath + @"\" + DestinationStoreName + @"\" + GetValidFileName(currentFolderInfo.RetrieveFullPath().ToString());
-                                            // This replaces every "/" in the whole path, including
-                                            // any in destinationPath.
-                                            FolderPath = FolderPath.Replace("/", " ");
+                                            // Every "/" in the folder's path becomes a space; destinationPath
+                                            // keeps its own.
+                                            FolderPath = destinationPath + @"\" + DestinationStoreName + @"\" + GetValidFileName(currentFolderInfo.RetrieveFullPath().ToString()).Replace("/", " ");
                                             // The directory is created before the container-class
                                             // test, so contact, task, note, calendar and journal
                                             // folders end up as empty directories.

@@ -21,8 +21,38 @@ namespace GarnoTor
                 mip.sourceFileListData = sourceFileListData;
                 mip.treeView = treeView1;
                 mip.FolderList = FolderList;
-                mip.FormClosed += delegate { };
+                mip.FormClosed += delegate
+                {
+                    if (!mip.CancelProcess)
+                    {
+                        export_mode = mip.export_mode;
+                        destinationPath = mip.destinationPath;
+                        StartSavingProcess(bw_DoWorkOSTANDPSTSaveMailbox);
+                    }
+                };
                 mip.ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// Runs an export or import on bwsaving with the progress window, the way toolStripOpen_Click
+        /// runs the scan on bwscanning.
+        /// </summary>
+        private void StartSavingProcess(System.ComponentModel.DoWorkEventHandler doWork)
+        {
+            abortProcess = false;
+            bwsaving = new System.ComponentModel.BackgroundWorker();
+            bwsaving.WorkerReportsProgress = true;
+            bwsaving.WorkerSupportsCancellation = true;
+            bwsaving.RunWorkerCompleted += bwsaving_RunWorkerCompleted;
+            bwsaving.DoWork += doWork;
+            if (!bwsaving.IsBusy)
+            {
+                alert = new AlertForm();
+                alert.StartPosition = FormStartPosition.CenterScreen;
+                alert.Canceled += new EventHandler<EventArgs>(buttonCancel_Click);
+                alert.Show();
+                bwsaving.RunWorkerAsync();
             }
         }
 
@@ -58,10 +88,9 @@ namespace GarnoTor
         {
             try
             {
-                // On Windows the separator is a backslash, matching the path format built by the
-                // caller. Empty segments from leading, trailing or doubled separators are skipped
-                // below.
-                string[] toCreate = folderPath.Split(System.IO.Path.DirectorySeparatorChar);
+                // The caller's path is joined with backslashes. Empty segments from leading,
+                // trailing or doubled separators are skipped below.
+                string[] toCreate = folderPath.Split('\\');
                 // FolderType is mapped once for the whole path, so any intermediate folder that
                 // has to be created gets the same class as the leaf. Any value not listed here,
                 // including null, becomes IPF.Note.

@@ -6,10 +6,12 @@ set -eu
 cd "$(dirname "$0")/.."
 dotnet build GarnoTor.sln -nologo -v q
 work=$(mktemp -d)
-trap 'kill $(cat "$work/run/master.pid" 2>/dev/null) 2>/dev/null || true; rm -rf "$work"' EXIT
+trap 'kill $(cat "$work/run/master.pid" 2>/dev/null) 2>/dev/null; sleep 1; rm -rf "$work"' EXIT
 port=${IMAP_TEST_PORT:-10143}
 mkdir -p "$work/run" "$work/mail"
-echo "test@example.com:{PLAIN}secret:$(id -u):$(id -g)::$work/mail/test" > "$work/users"
+chmod 755 "$work"
+chown dovecot "$work/mail"
+echo "test@example.com:{PLAIN}secret:$(id -u dovecot):$(id -g dovecot)::$work/mail/test" > "$work/users"
 cat > "$work/dovecot.conf" <<EOF
 base_dir = $work/run
 state_dir = $work/run
@@ -19,7 +21,7 @@ listen = 127.0.0.1
 ssl = no
 disable_plaintext_auth = no
 auth_mechanisms = plain login
-first_valid_uid = 0
+first_valid_uid = 1
 default_internal_user = dovecot
 default_login_user = dovenull
 mail_location = maildir:~/Maildir

@@ -18,6 +18,7 @@ namespace GarnoTor.Tests
     {
         public static readonly string SamplePst = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "sample.pst");
         [ThreadStatic] public static List<string> Messages;
+        static readonly List<Timer> waiting = new List<Timer>();
 
         static readonly System.Collections.Concurrent.BlockingCollection<Action> bodies = new System.Collections.Concurrent.BlockingCollection<Action>();
 
@@ -47,6 +48,8 @@ namespace GarnoTor.Tests
                 try { body(); }
                 catch (Exception ex) { error = ex; }
                 boxes.Dispose();
+                waiting.ForEach(t => t.Dispose());
+                waiting.Clear();
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
                 done.Set();
             });
@@ -71,6 +74,7 @@ namespace GarnoTor.Tests
         public static void WhenShown<T>(Action<T> answer) where T : Form
         {
             Timer timer = new Timer { Interval = 50 };
+            waiting.Add(timer);
             timer.Tick += (s, e) =>
             {
                 T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);

@@ -92,14 +92,14 @@ namespace GarnoTor
                 // trailing or doubled separators are skipped below.
                 string[] toCreate = folderPath.Split('\\');
                 // FolderType is mapped once for the whole path, so any intermediate folder that
-                // has to be created gets the same class as the leaf. Any value not listed here,
-                // including null, becomes IPF.Note.
+                // has to be created gets the same class as the leaf. A folder class (IPF.*) stays
+                // as it is; any other value not listed here, including null, becomes IPF.Note.
                 if (FolderType == "Appointment" || FolderType == "calendar") { FolderType = "IPF.Appointment"; }
                 else if (FolderType == "Activity" || FolderType == "journal") { FolderType = "IPF.Activity"; }
                 else if (FolderType == "Task" || FolderType == "task") { FolderType = "IPF.Task"; }
                 else if (FolderType == "Notes" || FolderType == "note") { FolderType = "IPF.StickyNote"; }
                 else if (FolderType == "Contact" || FolderType == "contact") { FolderType = "IPF.Contact"; }
-                else { FolderType = "IPF.Note"; }
+                else if (FolderType == null || !FolderType.StartsWith("IPF.")) { FolderType = "IPF.Note"; }
 
 
                 Microsoft.Exchange.WebServices.Data.Folder root = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices , Microsoft.Exchange.WebServices.Data.WellKnownFolderName.MsgFolderRoot);
@@ -276,10 +276,10 @@ namespace GarnoTor
                                                     // Demo cap: i counts only items whose extraction got
                                                     // past ExtractMessage, so failed items do not use up
                                                     // the cap, while skipped activity items do. With i
-                                                    // starting at 0 and the break on i > 30, 31 counted
+                                                    // starting at 0 and the break on i >= 30, 30 counted
                                                     // items are processed and the loop stops on the next
                                                     // pass.
-                                                    if (SoftwareAs == "Demo" && i > 30) { break; }
+                                                    if (SoftwareAs == "Demo" && i >= 30) { break; }
                                                     try
                                                     {
                                                         Aspose.Email.Mapi.MapiMessage message = personalStorage.ExtractMessage(mitem);

@@ -494,7 +494,7 @@ namespace GarnoTor
                 if (ewsLoginFrm == null)
                 {
                     ewsLoginFrm = new AmazonWorkmailLogin();
-                    ewsLoginFrm.isOffice365 = true;
+                    ewsLoginFrm.isOffice365 = false;
                     ewsLoginFrm.StartPosition = FormStartPosition.CenterScreen;
                     ewsLoginFrm.FormClosed += (_, arg) =>
                     {
@@ -534,6 +534,10 @@ namespace GarnoTor
                 migrateToOffice365.treeView = treeView1;
                 migrateToOffice365.FolderList = FolderList;
                 migrateToOffice365.ShowDialog();
+                if (!migrateToOffice365.CancelProcess)
+                {
+                    StartSavingProcess(ImportIntoOffice365orLiveExchangeServerLoadData);
+                }
             }
         }
 
@@ -597,6 +601,10 @@ namespace GarnoTor
                 migrateToOffice365.main_title = "Import Outlook OST to Office 365 or Exchange Server Mailbox";
                 migrateToOffice365.sub_title = "Mapping Outlook OST file and Office 365 or Exchange Server Mailbox";
                 migrateToOffice365.ShowDialog();
+                if (!migrateToOffice365.CancelProcess)
+                {
+                    StartSavingProcess(ImportIntoOffice365orLiveExchangeServerLoadData);
+                }
             }
         }
 

@@ -22,6 +22,14 @@ namespace GarnoTor
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GarnoTor.LoginOffice365));
 			this.metroTabControl1 = new MetroFramework.Controls.MetroTabControl();
+			this.metroTabPage1 = new MetroFramework.Controls.MetroTabPage();
+			this.labelEmail = new System.Windows.Forms.Label();
+			this.textBoxEmail = new System.Windows.Forms.TextBox();
+			this.labelPassword = new System.Windows.Forms.Label();
+			this.textBoxPassword = new System.Windows.Forms.TextBox();
+			this.labelServer = new System.Windows.Forms.Label();
+			this.textBoxServer = new System.Windows.Forms.TextBox();
+			this.buttonLogin = new System.Windows.Forms.Button();
 			this.metroTabPage2 = new MetroFramework.Controls.MetroTabPage();
 			this.checkBoxClearCache = new System.Windows.Forms.CheckBox();
 			this.prstatus = new System.Windows.Forms.Label();
@@ -33,11 +41,13 @@ namespace GarnoTor
 			this.button2 = new System.Windows.Forms.Button();
 			this.label10 = new System.Windows.Forms.Label();
 			this.metroTabControl1.SuspendLayout();
+			this.metroTabPage1.SuspendLayout();
 			this.metroTabPage2.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// metroTabControl1
 			// 
+			this.metroTabControl1.Controls.Add(this.metroTabPage1);
 			this.metroTabControl1.Controls.Add(this.metroTabPage2);
 			this.metroTabControl1.Location = new System.Drawing.Point(5, 34);
 			this.metroTabControl1.Name = "metroTabControl1";
@@ -46,6 +56,84 @@ namespace GarnoTor
 			this.metroTabControl1.Style = MetroFramework.MetroColorStyle.Default;
 			this.metroTabControl1.TabIndex = 50;
 			this.metroTabControl1.Theme = MetroFramework.MetroThemeStyle.Light;
+			// 
+			// metroTabPage1
+			// 
+			this.metroTabPage1.Controls.Add(this.labelEmail);
+			this.metroTabPage1.Controls.Add(this.textBoxEmail);
+			this.metroTabPage1.Controls.Add(this.labelPassword);
+			this.metroTabPage1.Controls.Add(this.textBoxPassword);
+			this.metroTabPage1.Controls.Add(this.labelServer);
+			this.metroTabPage1.Controls.Add(this.textBoxServer);
+			this.metroTabPage1.Controls.Add(this.buttonLogin);
+			this.metroTabPage1.HorizontalScrollbarBarColor = true;
+			this.metroTabPage1.Location = new System.Drawing.Point(4, 35);
+			this.metroTabPage1.Name = "metroTabPage1";
+			this.metroTabPage1.Size = new System.Drawing.Size(566, 244);
+			this.metroTabPage1.TabIndex = 0;
+			this.metroTabPage1.Text = "Basic Authentication";
+			this.metroTabPage1.VerticalScrollbarBarColor = true;
+			// 
+			// labelEmail
+			// 
+			this.labelEmail.Location = new System.Drawing.Point(12, 24);
+			this.labelEmail.Name = "labelEmail";
+			this.labelEmail.Size = new System.Drawing.Size(110, 18);
+			this.labelEmail.TabIndex = 0;
+			this.labelEmail.Text = "Email Address :";
+			// 
+			// textBoxEmail
+			// 
+			this.textBoxEmail.Location = new System.Drawing.Point(128, 21);
+			this.textBoxEmail.Name = "textBoxEmail";
+			this.textBoxEmail.Size = new System.Drawing.Size(300, 20);
+			this.textBoxEmail.TabIndex = 1;
+			// 
+			// labelPassword
+			// 
+			this.labelPassword.Location = new System.Drawing.Point(12, 58);
+			this.labelPassword.Name = "labelPassword";
+			this.labelPassword.Size = new System.Drawing.Size(110, 18);
+			this.labelPassword.TabIndex = 2;
+			this.labelPassword.Text = "Password :";
+			// 
+			// textBoxPassword
+			// 
+			this.textBoxPassword.Location = new System.Drawing.Point(128, 55);
+			this.textBoxPassword.Name = "textBoxPassword";
+			this.textBoxPassword.Size = new System.Drawing.Size(300, 20);
+			this.textBoxPassword.TabIndex = 3;
+			this.textBoxPassword.UseSystemPasswordChar = true;
+			// 
+			// labelServer
+			// 
+			this.labelServer.Location = new System.Drawing.Point(12, 92);
+			this.labelServer.Name = "labelServer";
+			this.labelServer.Size = new System.Drawing.Size(110, 18);
+			this.labelServer.TabIndex = 4;
+			this.labelServer.Text = "Server :";
+			// 
+			// textBoxServer
+			// 
+			this.textBoxServer.Location = new System.Drawing.Point(128, 89);
+			this.textBoxServer.Name = "textBoxServer";
+			this.textBoxServer.Size = new System.Drawing.Size(300, 20);
+			this.textBoxServer.TabIndex = 5;
+			// 
+			// buttonLogin
+			// 
+			this.buttonLogin.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(1)))), ((int)(((byte)(142)))), ((int)(((byte)(207)))));
+			this.buttonLogin.FlatAppearance.BorderColor = System.Drawing.Color.White;
+			this.buttonLogin.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.buttonLogin.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.buttonLogin.ForeColor = System.Drawing.Color.White;
+			this.buttonLogin.Location = new System.Drawing.Point(128, 130);
+			this.buttonLogin.Name = "buttonLogin";
+			this.buttonLogin.Size = new System.Drawing.Size(174, 38);
+			this.buttonLogin.TabIndex = 6;
+			this.buttonLogin.Text = "Login";
+			this.buttonLogin.UseVisualStyleBackColor = false;
+			this.buttonLogin.Click += new System.EventHandler(this.buttonLogin_Click);
 			// 
 			// metroTabPage2
 			// 
@@ -198,6 +286,8 @@ namespace GarnoTor
 			this.Text = "Login to Office 365 Account";
 			this.Load += new System.EventHandler(this.LoginOffice365_Load);
 			this.metroTabControl1.ResumeLayout(false);
+			this.metroTabPage1.ResumeLayout(false);
+			this.metroTabPage1.PerformLayout();
 			this.metroTabPage2.ResumeLayout(false);
 			this.metroTabPage2.PerformLayout();
 			this.ResumeLayout(false);

@@ -26,6 +26,14 @@ namespace GarnoTor
         // Office365 
         private IContainer components;
         private MetroTabControl metroTabControl1;
+        private MetroTabPage metroTabPage1;
+        private Label labelEmail;
+        private TextBox textBoxEmail;
+        private Label labelPassword;
+        private TextBox textBoxPassword;
+        private Label labelServer;
+        private TextBox textBoxServer;
+        private Button buttonLogin;
         private MetroTabPage metroTabPage2;
         private Label label10;
         private Label MFA_Status;
@@ -116,6 +124,12 @@ namespace GarnoTor
                 this.Text = box_title;
             }
             MailBoxList = new List<string>();
+            labelServer.Visible = textBoxServer.Visible = !isOffice365;
+            textBoxServer.Text = domain_name;
+            if (!isOffice365)
+            {
+                metroTabControl1.TabPages.Remove(metroTabPage2);
+            }
             try
             {
                 string _appDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
@@ -515,6 +529,35 @@ namespace GarnoTor
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+            }
+        }
+
+        private void buttonLogin_Click(object sender, EventArgs e)
+        {
+            if (!IsValidEmail(textBoxEmail.Text.Trim()))
+            {
+                MessageBox.Show("Please enter a valid email address.", pd_title);
+                return;
+            }
+            MailBoxList = new List<string>();
+            username = textBoxEmail.Text.Trim();
+            password = textBoxPassword.Text;
+            domain_name = textBoxServer.Text.Trim();
+            LogintoServer();
+            if (connecting_thread)
+            {
+                if (checkBoxAdministrator.Checked)
+                {
+                    MailBoxList.Add(username);
+                    usertype = "Administrator";
+                    MailBoxList = RetriveExchangeMailBoxList(isOffice365);
+                }
+                if (MailBoxList.Count == 0)
+                {
+                    usertype = "User";
+                    MailBoxList.Add(username);
+                }
+                this.Close();
             }
         }
 

@@ -50,22 +50,25 @@ namespace GarnoTor.Tests
                 boxes.Dispose();
                 waiting.ForEach(t => t.Dispose());
                 waiting.Clear();
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList()) f.Dispose();
                 done.Set();
             });
             done.WaitOne();
             if (error != null) throw new Exception(error.Message, error);
         }
 
+        static readonly HashSet<Form> closing = new HashSet<Form>();
+
+        // A message box shown by a worker thread belongs to that thread, so it is closed there.
         static void CloseMessageBoxes()
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (f.GetType().Name == "MessageBoxForm" && f.Visible)
+                if (f.GetType().Name == "MessageBoxForm" && closing.Add(f))
                 {
                     FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     Messages.Add(text != null ? (string)text.GetValue(f) : f.Text);
-                    f.Close();
+                    if (f.InvokeRequired) f.BeginInvoke(new MethodInvoker(f.Close)); else f.Close();
                 }
             }
         }

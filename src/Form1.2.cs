@@ -746,6 +746,7 @@ namespace GarnoTor
                 actFrm.FormClosed += (___, arg) =>
                 {
                     actFrm = null;
+                    validate();
                 };
                 actFrm.ShowDialog();
             }

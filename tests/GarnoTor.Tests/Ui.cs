@@ -19,6 +19,7 @@ namespace GarnoTor.Tests
         public static readonly string SamplePst = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "sample.pst");
         [ThreadStatic] public static List<string> Messages;
         static readonly List<Timer> waiting = new List<Timer>();
+        static readonly List<Form> answered = new List<Form>();
 
         static readonly System.Collections.Concurrent.BlockingCollection<Action> bodies = new System.Collections.Concurrent.BlockingCollection<Action>();
 
@@ -50,6 +51,9 @@ namespace GarnoTor.Tests
                 boxes.Dispose();
                 waiting.ForEach(t => t.Dispose());
                 waiting.Clear();
+                // Closed dialogs are disposed while their owner lives; Mono's finalizer cannot.
+                answered.ForEach(f => f.Dispose());
+                answered.Clear();
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList()) f.Dispose();
                 done.Set();
             });
@@ -84,6 +88,7 @@ namespace GarnoTor.Tests
                 if (form != null)
                 {
                     timer.Dispose();
+                    answered.Add(form);
                     answer(form);
                 }
             };

@@ -82,7 +82,7 @@ namespace GarnoTor
         /// Walks folderPath one segment at a time from the mailbox's top folder. At each level it
         /// reuses a child with the same display name or creates one, so running it twice for the
         /// same path does not duplicate folders. Returns the deepest folder, or null if binding the
-        /// root fails.
+        /// root or finding or creating a segment fails.
         /// </summary>
         private Microsoft.Exchange.WebServices.Data.Folder CreateFolder(string folderPath , string FolderType)
         {
@@ -147,10 +147,10 @@ namespace GarnoTor
                         }
                         catch (Exception ex)
                         {
-                            // A failure on one segment is shown and the loop carries on from the
-                            // same parent, so the remaining segments are created one level higher
-                            // than in the source.
+                            // A failure on one segment is shown and no folder is returned, so the
+                            // remaining segments are not created one level higher than in the source.
                             System.Windows.Forms.MessageBox.Show(ex.Message);
+                            return null;
                         }
 
                     }
@@ -236,7 +236,7 @@ namespace GarnoTor
                                         string ItemType = cur_folder.ContainerClass;
                                         // A null result from CreateFolder leaves CurrentFolder
                                         // null, and ImportOffice365Server then skips every item of
-                                        // this folder without an error.
+                                        // this folder; CreateFolder has shown why.
                                         CurrentFolder = InitFolderPathID(FolderNamePath, ItemType);
                                         try
                                         {
@@ -326,9 +326,8 @@ namespace GarnoTor
                         sw.Write("<h1><center>Saving Process has been completed</center></h1>");
                         sw.Close();
                     }
-                    // The tree is re-enabled only when the whole run reaches this point. An
-                    // exception earlier is swallowed by the outer catch and leaves the tree as it
-                    // was.
+                    // An exception earlier is shown by the outer catch; bwsaving_RunWorkerCompleted
+                    // re-enables the tree either way.
                     if (treeView1.InvokeRequired)
                     {
                         treeView1.Invoke((MethodInvoker)delegate { if (tempbodysavepath != "" && System.IO.File.Exists(tempbodysavepath)) { webBrowser1.Url = new System.Uri(tempbodysavepath); } treeView1.Enabled = true; });
@@ -339,7 +338,10 @@ namespace GarnoTor
                         treeView1.Enabled = true;
                     }
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    System.Windows.Forms.MessageBox.Show(ex.Message);
+                }
             }            
         }
 
@@ -438,11 +440,10 @@ namespace GarnoTor
                 try
                 {
                     emailMessage.Save(folder);
-                    // The temp file is removed only after a successful save. If Save throws, the
-                    // file stays in tempPath.
-                    System.IO.File.Delete(tempFilePath);
                 }
-                catch (Exception) { }
+                catch (Exception ex) { System.Windows.Forms.MessageBox.Show(ex.Message); }
+                // The temp file is removed whether or not the save succeeded.
+                System.IO.File.Delete(tempFilePath);
                 emailMessage = null;
             }
             catch (Exception ex)
@@ -554,9 +555,9 @@ namespace GarnoTor
                         home.CountryOrRegion = HomeCountry;
                     }
                     string Homecountertcode = mycontct.PhysicalAddresses.HomeAddress.CountryCode;
-                    if (!string.IsNullOrEmpty(Homecountertcode))
+                    if (!string.IsNullOrEmpty(Homecountertcode) && string.IsNullOrEmpty(HomeCountry))
                     {
-                        home.CountryOrRegion += Homecountertcode;
+                        home.CountryOrRegion = Homecountertcode;
                     }
                     string HomePostalCode = mycontct.PhysicalAddresses.HomeAddress.PostalCode;
                     if (!string.IsNullOrEmpty(HomePostalCode))
@@ -822,10 +823,10 @@ namespace GarnoTor
 
                 try
                 {
-                    // A failed save is ignored, so the contact is dropped without notice.
+                    // A failed save is shown, so the contact is not dropped without notice.
                     contact.Save(folder);
                 }
-                catch (Exception) { }
+                catch (Exception ex) { System.Windows.Forms.MessageBox.Show(ex.Message); }
             }
             catch (Exception ex)
             {
@@ -841,8 +842,8 @@ namespace GarnoTor
                 Aspose.Email.Mapi.MapiCalendar mycalendar=new Aspose.Email.Mapi.MapiCalendar();
                 try
                 {
-                    // If the cast or any assignment in this block throws, the remaining fields
-                    // stay unset, but the appointment is still saved below.
+                    // If the cast or any assignment in this block throws, the error is shown and
+                    // the appointment is not saved.
                     mycalendar = (Aspose.Email.Mapi.MapiCalendar)message.ToMapiMessageItem();
                     appo.Body = mycalendar.Body;
                     if (mycalendar.Attachments.Count > 0)
@@ -862,17 +863,17 @@ namespace GarnoTor
                     appo.Subject = mycalendar.Subject;
                     appo.Location = mycalendar.Location;
                     appo.End = mycalendar.EndDate;
-                }catch { }
+                }catch (Exception ex) { System.Windows.Forms.MessageBox.Show(ex.Message); return; }
                 
                 try
                 {
                     appo.Save(folder);
                 }
-                catch (Exception) { }
+                catch (Exception ex) { System.Windows.Forms.MessageBox.Show(ex.Message); }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }        
     }

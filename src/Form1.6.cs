@@ -11,8 +11,8 @@ namespace GarnoTor
     {
         #region Private Methods
         /// <summary>
-        /// Stores a sticky note as an EWS EmailMessage in the target folder. Every failure is
-        /// swallowed, so the caller cannot tell a saved note from a skipped one.
+        /// Stores a sticky note as an EWS EmailMessage in the target folder. A failed save is
+        /// shown, so a skipped note does not pass for a saved one.
         /// </summary>
         private void ImportStickyNoteItems(FolderId folder, MapiMessage message)
         {
@@ -43,13 +43,14 @@ namespace GarnoTor
                 }
                 catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
                 #endregion
 
             }
             catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -59,8 +60,8 @@ namespace GarnoTor
             {
                 Microsoft.Exchange.WebServices.Data.Task activityItem = new Microsoft.Exchange.WebServices.Data.Task(exservices);
                 MapiTask sourceTask = new MapiTask();
-                // The cast throws when the message is not a task. The outer catch then swallows
-                // that, and the item is skipped with no signal to the caller.
+                // The cast throws when the message is not a task. The outer catch then shows
+                // that, and the item is skipped.
                 sourceTask = (MapiTask)message.ToMapiMessageItem();
                 #region Append Eamil Fields
                 // Fields are set in this order inside one try. If one assignment throws, the
@@ -94,21 +95,22 @@ namespace GarnoTor
                 }
                 #endregion
                 #region Append and save
-                // Save errors are swallowed, so a failed upload leaves nothing in the folder and
-                // nothing reports it.
+                // Save errors are shown, so a failed upload leaves nothing in the folder but is
+                // reported.
                 try
                 {
                     activityItem.Save(folder);
                 }
                 catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
                 #endregion
 
             }
             catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -119,7 +121,7 @@ namespace GarnoTor
                 Microsoft.Exchange.WebServices.Data.Task NewMessage = new Microsoft.Exchange.WebServices.Data.Task(exservices);
                 MapiTask mapitask = new MapiTask();
                 // Same rules as ImportActivityItems: a non-task message fails the cast and is
-                // skipped silently, and a single bad attachment is dropped on its own.
+                // skipped with a message, and a single bad attachment is dropped on its own.
                 mapitask = (MapiTask)message.ToMapiMessageItem();
                 #region Append Eamil Fields
                 try
@@ -149,20 +151,21 @@ namespace GarnoTor
 
                 #endregion
                 #region Append and save
-                // As above, a failed Save leaves no trace for the caller.
+                // As above, a failed Save is shown.
                 try
                 {
                     NewMessage.Save(folder);
                 }
                 catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
                 #endregion
 
             }
             catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
         }
 

@@ -143,7 +143,7 @@ namespace GarnoTor
             try
             {
                 _access_paramiter = new AccessParameters();
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 Run();
             }
             catch

@@ -89,7 +89,7 @@ namespace GarnoTor
             InitializeComponent();
             try
             {
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 Run();
             }
             catch (Exception ex)
@@ -197,7 +197,7 @@ namespace GarnoTor
                         {
                             string _textsetting = string.Empty;
                             _textsetting += "EMAIL:-" + username + Environment.NewLine;
-                            _textsetting += "PASSWORD:-" + password + Environment.NewLine;
+                            _textsetting += "PASSWORD:-" + Convert.ToBase64String(System.Security.Cryptography.ProtectedData.Protect(System.Text.Encoding.UTF8.GetBytes(password), null, System.Security.Cryptography.DataProtectionScope.CurrentUser)) + Environment.NewLine;
                             File.WriteAllText(_office365_settingPath, _textsetting);
 
                         }
@@ -229,7 +229,7 @@ namespace GarnoTor
                         {
                             string _textsetting = string.Empty;
                             _textsetting += "EMAIL:-" + username + Environment.NewLine;
-                            _textsetting += "PASSWORD:-" + password + Environment.NewLine;
+                            _textsetting += "PASSWORD:-" + Convert.ToBase64String(System.Security.Cryptography.ProtectedData.Protect(System.Text.Encoding.UTF8.GetBytes(password), null, System.Security.Cryptography.DataProtectionScope.CurrentUser)) + Environment.NewLine;
                             _textsetting += "DOMAIN:-" + domain_name + Environment.NewLine;
                             File.WriteAllText(_office365_settingPath, _textsetting);
                         }

@@ -2,6 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Aspose.Email.Mapi;
+using Aspose.Email.Storage.Pst;
+using Microsoft.Exchange.WebServices.Data;
 using Xunit;
 
 namespace GarnoTor.Tests
@@ -57,6 +60,8 @@ namespace GarnoTor.Tests
                 Ui.Call(form, "office365ToolStripMenuItem_Click", null, EventArgs.Empty);
                 Ui.WaitForWorkers(form);
                 AssertImported(Path.Combine(root, "outlook.office365.com", "user@contoso.example"));
+                Assert.DoesNotContain("PASSWORD:-pw" + Environment.NewLine, File.ReadAllText("_office_setting.ini"));
+                Assert.Equal(System.Net.SecurityProtocolType.Tls12, System.Net.ServicePointManager.SecurityProtocol);
             });
         }
 
@@ -75,6 +80,7 @@ namespace GarnoTor.Tests
                 Ui.WaitForWorkers(form);
                 Assert.False(mfaPage);
                 AssertImported(Path.Combine(root, "ews.mail.us-east-1.awsapps.com", "user@workmail.example"));
+                Assert.DoesNotContain("PASSWORD:-pw" + Environment.NewLine, File.ReadAllText("_office_setting.ini"));
             });
         }
 
@@ -92,6 +98,57 @@ namespace GarnoTor.Tests
                 Ui.Call(form, "office365ToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Contains(Ui.Messages, m => m.Contains("(401) Unauthorized"));
                 Assert.False(Ui.Get<bool>(form, "connecting_thread"));
+            });
+        }
+
+        [Fact]
+        public void ImportReportsAStoreThatCannotBeOpened()
+        {
+            Ui.Run(() =>
+            {
+                NewRoot();
+                string store = Path.Combine(Ui.TempDir(), "gone.pst");
+                File.Copy(Ui.SamplePst, store);
+                Form1 form = Ui.Start(store);
+                File.Delete(store);
+                Login<LoginOffice365>("user@contoso.example", "pw");
+                Ui.WhenShown<MigrateToOffice365>(migrate => Ui.Click(migrate, "buttonStart"));
+                Ui.Call(form, "office365ToolStripMenuItem_Click", null, EventArgs.Empty);
+                Ui.WaitForWorkers(form);
+                Assert.Contains(Ui.Messages, m => m.Contains("gone.pst"));
+            });
+        }
+
+        // The target folder is deleted on the server, so every save is refused.
+        [Fact]
+        public void ItemsTheServerRefusesAreReported()
+        {
+            Ui.Run(() =>
+            {
+                string root = NewRoot();
+                Form1 form = Ui.Start(Ui.SamplePst);
+                ExchangeService service = new ExchangeService { Credentials = new WebCredentials("user@contoso.example", "pw"), Url = new Uri("https://outlook.office365.com/EWS/Exchange.asmx") };
+                Ui.Set(form, "exservices", service);
+                Folder gone = (Folder)Ui.Call(form, "CreateFolder", "Gone", "IPF.Note");
+                Directory.Delete(Path.Combine(root, "outlook.office365.com", "user@contoso.example", "Gone"), true);
+                Ui.Set(form, "CurrentFolder", gone);
+                string[] tempFiles = Directory.GetFiles(Ui.Get<string>(form, "tempPath"), "temp*.eml");
+                MapiMessage mail = null, task = null;
+                using (PersonalStorage pst = PersonalStorage.FromFile(Ui.SamplePst))
+                    foreach (FolderInfo folder in pst.RootFolder.GetSubFolders())
+                        foreach (MessageInfo info in folder.GetContents())
+                        {
+                            MapiMessage message = pst.ExtractMessage(info);
+                            if (message.MessageClass == "IPM.Note") mail = message; else if (message.MessageClass == "IPM.Task") task = message;
+                            Ui.Call(form, "ImportOffice365Server", message.MessageClass, message);
+                        }
+                Ui.Call(form, "ImportActivityItems", gone.Id, task);
+                Ui.Call(form, "ImportActivityItems", gone.Id, mail);
+                Ui.Call(form, "ImportAppointmentItems", Folder.Bind(service, WellKnownFolderName.Calendar).Id, mail);
+                Assert.Equal(8, Ui.Messages.Count(m => m.Contains("could not be found")));
+                Assert.Equal(2, Ui.Messages.Count(m => m.Contains("cast")));
+                Assert.Empty(Directory.GetFiles(Path.Combine(root, "outlook.office365.com", "user@contoso.example", "Calendar"), "appointment-*"));
+                Assert.Equal(tempFiles, Directory.GetFiles(Ui.Get<string>(form, "tempPath"), "temp*.eml"));
             });
         }
 

@@ -24,6 +24,7 @@ namespace GarnoTor.Tests
                 Assert.True(Ui.Get<ToolStripButton>(form, "toolStripBuyNow").Visible);
                 Assert.Equal("Demo", Ui.Get<string>(form, "SoftwareAs"));
                 Assert.Empty(Ui.Get<TreeView>(form, "treeView1").Nodes);
+                Assert.Equal(System.Net.SecurityProtocolType.Tls12, System.Net.ServicePointManager.SecurityProtocol);
             });
         }
 

@@ -211,8 +211,12 @@ namespace GarnoTor
                         }
                     }
 
-                    cFolderInfo.MessageList = tempMessageList;
-                    cFolderInfo.MessageHeaderList = tempMessageHeaderList;
+                    // A list cut short by Cancel is not kept, so the folder loads again next time.
+                    if (!abortProcess)
+                    {
+                        cFolderInfo.MessageList = tempMessageList;
+                        cFolderInfo.MessageHeaderList = tempMessageHeaderList;
+                    }
 
                 } //end of using (var pstObj = personalStorage)
             }
@@ -225,8 +229,13 @@ namespace GarnoTor
         private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
         {
 
-
-
+            // A scan or folder that is still loading finishes first, so two workers never share the
+            // lists below.
+            while (bwscanning != null && bwscanning.IsBusy)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
             abortProcess = false;
             try
             {
@@ -774,16 +783,18 @@ namespace GarnoTor
         {
             try
             {
-                // Open file for writing
-                System.IO.FileStream _FileStream =
+                // Open file for writing; using closes it on the error path too
+                using (System.IO.FileStream _FileStream =
                    new System.IO.FileStream(_FileName, System.IO.FileMode.Create,
-                                            System.IO.FileAccess.Write);
-                // Writes a block of bytes to this stream using data from
-                // a byte array.
-                _FileStream.Write(_ByteArray, 0, _ByteArray.Length);
+                                            System.IO.FileAccess.Write))
+                {
+                    // Writes a block of bytes to this stream using data from
+                    // a byte array.
+                    _FileStream.Write(_ByteArray, 0, _ByteArray.Length);
 
-                // close file stream
-                _FileStream.Close();
+                    // close file stream
+                    _FileStream.Close();
+                }
 
                 return true;
             }

@@ -621,7 +621,10 @@ namespace GarnoTor
                         }
                     }
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
             }
         }
 
@@ -655,8 +658,8 @@ namespace GarnoTor
                 }
                 catch
                 {
-                    File.Delete(Path);
-                    pst = PersonalStorage.Create(Path, FileFormatVersion.Unicode);
+                    // The unreadable file is kept; the new store gets a name of its own.
+                    pst = PersonalStorage.Create(System.IO.Path.ChangeExtension(Path, null) + DateTime.Now.Ticks.ToString() + ".pst", FileFormatVersion.Unicode);
                 }
             }
             if (PSTStoreName != "")
@@ -747,42 +750,45 @@ namespace GarnoTor
                         }
                         if (!isExist)
                         {
+                            // Each missing part gets its own type, so one part's choice is not
+                            // kept for the parts after it.
+                            string szType = FolderType;
                             if (sz == "Top-of-Information")
                             {
-                                FolderType = "IPF.Note";
+                                szType = "IPF.Note";
                             }
                             else if (FolderType == "")
                             {
                                 if (sz == "Inbox")
                                 {
-                                    FolderType = "IPF.Note";
+                                    szType = "IPF.Note";
                                 }
                                 else if (sz == "Contacts")
                                 {
-                                    FolderType = "IPF.Contact";
+                                    szType = "IPF.Contact";
                                 }
                                 else if (sz == "Calendar")
                                 {
-                                    FolderType = "IPF.Appointment";
+                                    szType = "IPF.Appointment";
                                 }
                                 else if (sz == "Journal")
                                 {
-                                    FolderType = "IPF.Activity";
+                                    szType = "IPF.Activity";
                                 }
                                 else if (sz == "Notes")
                                 {
-                                    FolderType = "IPF.StickyNote";
+                                    szType = "IPF.StickyNote";
                                 }
                                 else if (sz == "Tasks")
                                 {
-                                    FolderType = "IPF.Task";
+                                    szType = "IPF.Task";
                                 }
                                 else
                                 {
-                                    FolderType = "IPF.Note";
+                                    szType = "IPF.Note";
                                 }
                             }
-                            curNodeTemp = curNodeTemp.AddSubFolder(sz, FolderType);
+                            curNodeTemp = curNodeTemp.AddSubFolder(sz, szType);
 
                         }
 
@@ -793,7 +799,7 @@ namespace GarnoTor
 
                 }
             }
-            return pst.RootFolder.RetrieveFullPath();
+            return curNodeTemp.RetrieveFullPath();
         }
 
         string initFolder(string FolderPath)

@@ -192,18 +192,21 @@ namespace GarnoTor
                                                                     alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject.ToString() + " )";
                                                             }
                                                         }
-                                                        catch
+                                                        catch (Exception ex)
                                                         {
+                                                            MessageBox.Show(ex.Message);
                                                         }
                                                     }
                                                 }
                                             }
-                                            catch
+                                            catch (Exception ex)
                                             {
+                                                MessageBox.Show(ex.Message);
                                             }
                                         }
-                                        catch
+                                        catch (Exception ex)
                                         {
+                                            MessageBox.Show(ex.Message);
                                         }
                                     }
                                 }
@@ -260,6 +263,8 @@ namespace GarnoTor
                                                 if (currentFolderMessageInfoCollection.Count > 0)
                                                 {
                                                     int Index = 0, counter = currentFolderMessageInfoCollection.Count;
+                                                    // Items whose file names would match get " (n)" added, so none overwrites another.
+                                                    System.Collections.Generic.HashSet<string> fileNames = new System.Collections.Generic.HashSet<string>(StringComparer.OrdinalIgnoreCase);
                                                     foreach (MessageInfo mInfo in currentFolderMessageInfoCollection)
                                                     {
                                                         if (abortProcess)
@@ -270,13 +275,12 @@ namespace GarnoTor
                                                         try
                                                         {
                                                             var extractedMapiMessage = personalStorage1.ExtractMessage(mInfo);
-                                                            // Only these four characters become spaces. Example:
-                                                            // "Re: Q3/Q4?" becomes "Re  Q3 Q4 ". A null Subject
-                                                            // throws here, and the catch at the end of this item
-                                                            // skips the item without a progress update.
-                                                            string emailSubject1 = extractedMapiMessage.Subject.Replace(":", " ").Replace("\\", " ").Replace("?", " ").Replace("/", " ");
-                                                            // Items whose cleaned subjects match map to the same
-                                                            // file name in this folder.
+                                                            // Characters that file names forbid become spaces.
+                                                            // Example: "Re: Q3/Q4?" becomes "Re  Q3 Q4 ". A null
+                                                            // Subject gives an empty name.
+                                                            string emailSubject1 = GetSubjectFileName(extractedMapiMessage.Subject);
+                                                            while (!fileNames.Add(emailSubject1))
+                                                                emailSubject1 += " (" + Index.ToString() + ")";
                                                             if (export_mode == "vcf")
                                                             {
                                                                 try
@@ -316,8 +320,9 @@ namespace GarnoTor
                                                                     // .msg, whatever its message class.
                                                                     extractedMapiMessage.Save(FolderPath + @"\" + emailSubject1 + ".msg");
                                                                 }
-                                                                catch
+                                                                catch (Exception ex)
                                                                 {
+                                                                    MessageBox.Show(ex.Message);
                                                                 }
                                                             }
                                                             // Progress advances for every item reached,
@@ -339,18 +344,21 @@ namespace GarnoTor
                                                                     alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject.ToString() + " )";
                                                             }
                                                         }
-                                                        catch
+                                                        catch (Exception ex)
                                                         {
+                                                            MessageBox.Show(ex.Message);
                                                         }
                                                     }
                                                 }
                                             }
-                                            catch
+                                            catch (Exception ex)
                                             {
+                                                MessageBox.Show(ex.Message);
                                             }
                                         }
-                                        catch
+                                        catch (Exception ex)
                                         {
+                                            MessageBox.Show(ex.Message);
                                         }
                                     }
                                 }
@@ -397,6 +405,8 @@ namespace GarnoTor
                                                 if (currentFolderMessageInfoCollection.Count > 0)
                                                 {
                                                     int Index = 0, counter = currentFolderMessageInfoCollection.Count;
+                                                    // Items whose file names would match get " (n)" added, so none overwrites another.
+                                                    System.Collections.Generic.HashSet<string> fileNames = new System.Collections.Generic.HashSet<string>(StringComparer.OrdinalIgnoreCase);
                                                     foreach (MessageInfo mInfo in currentFolderMessageInfoCollection)
                                                     {
                                                         if (abortProcess)
@@ -414,7 +424,9 @@ namespace GarnoTor
                                                             // contacts, only 20 files are written.
                                                             if (!extractedMapiMessage.MessageClass.ToLower().Contains("contact") && !extractedMapiMessage.MessageClass.ToLower().Contains("task") && !extractedMapiMessage.MessageClass.ToLower().Contains("stickynote") && !extractedMapiMessage.MessageClass.ToLower().Contains("appointment") && !extractedMapiMessage.MessageClass.ToLower().Contains("activity"))
                                                             {
-                                                                string emailSubject1 = extractedMapiMessage.Subject.Replace(":", " ").Replace("\\", " ").Replace("?", " ").Replace("/", " ");
+                                                                string emailSubject1 = GetSubjectFileName(extractedMapiMessage.Subject);
+                                                                while (!fileNames.Add(emailSubject1))
+                                                                    emailSubject1 += " (" + Index.ToString() + ")";
                                                                 extractedMapiMessage.Save(FolderPath + @"\" + emailSubject1 + ".eml", SaveOptions.DefaultEml);
                                                             }
                                                             // Progress is updated for filtered-out items too, so
@@ -436,18 +448,21 @@ namespace GarnoTor
                                                                     alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject.ToString() + " )";
                                                             }
                                                         }
-                                                        catch
+                                                        catch (Exception ex)
                                                         {
+                                                            MessageBox.Show(ex.Message);
                                                         }
                                                     }
                                                 }
                                             }
-                                            catch
+                                            catch (Exception ex)
                                             {
+                                                MessageBox.Show(ex.Message);
                                             }
                                         }
-                                        catch
+                                        catch (Exception ex)
                                         {
+                                            MessageBox.Show(ex.Message);
                                         }
                                     }
                                 }
@@ -526,7 +541,7 @@ namespace GarnoTor
                                                                 var extractedMapiMessage = personalStorage1.ExtractMessage(mInfo);
                                                                 if (!extractedMapiMessage.MessageClass.ToLower().Contains("contact") && !extractedMapiMessage.MessageClass.ToLower().Contains("task") && !extractedMapiMessage.MessageClass.ToLower().Contains("stickynote") && !extractedMapiMessage.MessageClass.ToLower().Contains("appointment") && !extractedMapiMessage.MessageClass.ToLower().Contains("activity"))
                                                                 {
-                                                                    string emailSubject1 = extractedMapiMessage.Subject.Replace(":", " ").Replace("\\", " ").Replace("?", " ").Replace("/", " ");
+                                                                    string emailSubject1 = GetSubjectFileName(extractedMapiMessage.Subject);
                                                                     string ss = FolderPath + @"\" + emailSubject1 + ".eml";
                                                                     extractedMapiMessage.Save(ss, SaveOptions.DefaultEml);
                                                                     try
@@ -545,6 +560,10 @@ namespace GarnoTor
                                                                             StreamReader sr = new StreamReader(ss);
                                                                             string value = sr.ReadToEnd();
                                                                             sr.Close();
+                                                                            // A line of the message that begins with "From "
+                                                                            // (after any ">") gets one more ">", so readers do
+                                                                            // not split the message there.
+                                                                            value = System.Text.RegularExpressions.Regex.Replace(value, "^(>*From )", ">$1", System.Text.RegularExpressions.RegexOptions.Multiline);
                                                                             sw.Write(line);
                                                                             sw.Write("\r\n");
                                                                             sw.Write(value);
@@ -556,8 +575,9 @@ namespace GarnoTor
                                                                             File.Delete(tempFilePath);
                                                                         }
                                                                     }
-                                                                    catch
+                                                                    catch (Exception ex)
                                                                     {
+                                                                        MessageBox.Show(ex.Message);
                                                                     }
                                                                 }
                                                                 // Progress covers every item reached, including
@@ -578,22 +598,25 @@ namespace GarnoTor
                                                                         alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject.ToString() + " )";
                                                                 }
                                                             }
-                                                            catch
+                                                            catch (Exception ex)
                                                             {
+                                                                MessageBox.Show(ex.Message);
                                                             }
                                                         }
                                                     }
                                                 }
-                                                catch
+                                                catch (Exception ex)
                                                 {
+                                                    MessageBox.Show(ex.Message);
                                                 }
                                                 // This closes this folder's .mbox before the next
                                                 // folder opens its own.
                                                 sw.Close();
                                             }
                                         }
-                                        catch
+                                        catch (Exception ex)
                                         {
+                                            MessageBox.Show(ex.Message);
                                         }
                                     }
                                 }
@@ -640,6 +663,8 @@ namespace GarnoTor
                                                 if (currentFolderMessageInfoCollection.Count > 0)
                                                 {
                                                     int Index = 0, counter = currentFolderMessageInfoCollection.Count;
+                                                    // Items whose file names would match get " (n)" added, so none overwrites another.
+                                                    System.Collections.Generic.HashSet<string> fileNames = new System.Collections.Generic.HashSet<string>(StringComparer.OrdinalIgnoreCase);
                                                     foreach (MessageInfo mInfo in currentFolderMessageInfoCollection)
                                                     {
                                                         if (abortProcess)
@@ -652,7 +677,9 @@ namespace GarnoTor
                                                             var extractedMapiMessage = personalStorage1.ExtractMessage(mInfo);
                                                             if (!extractedMapiMessage.MessageClass.ToLower().Contains("contact") && !extractedMapiMessage.MessageClass.ToLower().Contains("task") && !extractedMapiMessage.MessageClass.ToLower().Contains("stickynote") && !extractedMapiMessage.MessageClass.ToLower().Contains("appointment") && !extractedMapiMessage.MessageClass.ToLower().Contains("activity"))
                                                             {
-                                                                string emailSubject1 = extractedMapiMessage.Subject.Replace(":", " ").Replace("\\", " ").Replace("?", " ").Replace("/", " ");
+                                                                string emailSubject1 = GetSubjectFileName(extractedMapiMessage.Subject);
+                                                                while (!fileNames.Add(emailSubject1))
+                                                                    emailSubject1 += " (" + Index.ToString() + ")";
                                                                 // Items outside the class filter get no file but
                                                                 // still count toward the trial cap.
                                                                 extractedMapiMessage.Save(FolderPath + @"\" + emailSubject1 + ".emlx", SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
@@ -672,18 +699,21 @@ namespace GarnoTor
                                                                     alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject.ToString() + " )";
                                                             }
                                                         }
-                                                        catch
+                                                        catch (Exception ex)
                                                         {
+                                                            MessageBox.Show(ex.Message);
                                                         }
                                                     }
                                                 }
                                             }
-                                            catch
+                                            catch (Exception ex)
                                             {
+                                                MessageBox.Show(ex.Message);
                                             }
                                         }
-                                        catch
+                                        catch (Exception ex)
                                         {
+                                            MessageBox.Show(ex.Message);
                                         }
                                     }
                                 }
@@ -730,6 +760,8 @@ namespace GarnoTor
                                                 if (currentFolderMessageInfoCollection.Count > 0)
                                                 {
                                                     int Index = 0, counter = currentFolderMessageInfoCollection.Count;
+                                                    // Items whose file names would match get " (n)" added, so none overwrites another.
+                                                    System.Collections.Generic.HashSet<string> fileNames = new System.Collections.Generic.HashSet<string>(StringComparer.OrdinalIgnoreCase);
                                                     foreach (MessageInfo mInfo in currentFolderMessageInfoCollection)
                                                     {
                                                         if (abortProcess)
@@ -742,10 +774,9 @@ namespace GarnoTor
                                                             var extractedMapiMessage = personalStorage1.ExtractMessage(mInfo);
                                                             if (!extractedMapiMessage.MessageClass.ToLower().Contains("contact") && !extractedMapiMessage.MessageClass.ToLower().Contains("task") && !extractedMapiMessage.MessageClass.ToLower().Contains("stickynote") && !extractedMapiMessage.MessageClass.ToLower().Contains("appointment") && !extractedMapiMessage.MessageClass.ToLower().Contains("activity"))
                                                             {
-                                                                string emailSubject1 = extractedMapiMessage.Subject.Replace(":", " ").Replace("\\", " ").Replace("?", " ").Replace("/", " ");
-                                                                // A subject that is null, or that keeps characters
-                                                                // Windows forbids in file names, makes this save
-                                                                // throw. That item is then skipped.
+                                                                string emailSubject1 = GetSubjectFileName(extractedMapiMessage.Subject);
+                                                                while (!fileNames.Add(emailSubject1))
+                                                                    emailSubject1 += " (" + Index.ToString() + ")";
                                                                 extractedMapiMessage.Save(FolderPath + @"\" + emailSubject1 + ".html", SaveOptions.DefaultHtml);
                                                             }
                                                             if (treeView1.InvokeRequired)
@@ -764,18 +795,21 @@ namespace GarnoTor
                                                                     alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject.ToString() + " )";
                                                             }
                                                         }
-                                                        catch
+                                                        catch (Exception ex)
                                                         {
+                                                            MessageBox.Show(ex.Message);
                                                         }
                                                     }
                                                 }
                                             }
-                                            catch
+                                            catch (Exception ex)
                                             {
+                                                MessageBox.Show(ex.Message);
                                             }
                                         }
-                                        catch
+                                        catch (Exception ex)
                                         {
+                                            MessageBox.Show(ex.Message);
                                         }
                                     }
                                 }
@@ -834,6 +868,20 @@ namespace GarnoTor
                 treeView1.Enabled = true;
             }
             #endregion
+        }
+
+        /// <summary>
+        /// A subject as a file name: null becomes empty, characters that file names forbid become
+        /// spaces, and the name is cut to 100 characters.
+        /// </summary>
+        private string GetSubjectFileName(string subject)
+        {
+            string name = (subject ?? "").Replace(":", " ").Replace("\\", " ").Replace("?", " ").Replace("/", " ");
+            foreach (char c in Path.GetInvalidFileNameChars())
+            {
+                name = name.Replace(c, ' ');
+            }
+            return name.Length > 100 ? name.Substring(0, 100) : name;
         }
     }
 }

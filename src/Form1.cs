@@ -350,11 +350,18 @@ namespace GarnoTor
 
             foreach (sourceFileList soFileList in sourceFileListData)
             {
+                if (processingworker.CancellationPending)
+                {
+                    break;
+                }
                 try
                 {
                     StartOSTPSTScaningProcess(soFileList);
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
             }
             if (treeView1.InvokeRequired)
             {
@@ -596,6 +603,10 @@ namespace GarnoTor
                     {
                         foreach (FolderInfo folderInfo in personalStorage.RootFolder.GetSubFolders())
                         {
+                            if (processingworker.CancellationPending)
+                            {
+                                break;
+                            }
                             try
                             {
                                 TreeNode tempNode = null;
@@ -641,7 +652,10 @@ namespace GarnoTor
                         catch { }
                     }
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
 
             }
             if (treeView1.InvokeRequired)

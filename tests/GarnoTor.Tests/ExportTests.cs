@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Pst;
 using Xunit;
 
@@ -145,6 +146,72 @@ namespace GarnoTor.Tests
                 string[] events = Directory.GetFiles(ics, "*", SearchOption.AllDirectories);
                 Assert.Contains("BEGIN:VEVENT", File.ReadAllText(events.Single()));
                 Assert.Equal(8, Directory.GetFiles(msg, "*.msg", SearchOption.AllDirectories).Length);
+            });
+        }
+
+        // Two items with one subject, one without a subject and one with a subject too long for a
+        // file name each get a file of their own; an mbox escapes a body line starting "From ".
+        [Fact]
+        public void EveryItemGetsItsOwnFileWhateverItsSubject()
+        {
+            Ui.Run(() =>
+            {
+                string store = Path.Combine(Ui.TempDir(), "subjects.pst");
+                using (PersonalStorage pst = PersonalStorage.Create(store, FileFormatVersion.Unicode))
+                {
+                    FolderInfo inbox = pst.RootFolder.AddSubFolder("Inbox", "IPF.Note");
+                    foreach (string subject in new[] { "Same", "Same", null, new string('x', 300) })
+                    {
+                        inbox.AddMessage(new MapiMessage { Subject = subject, SenderEmailAddress = "a@example.com", Body = "Hi\r\nFrom the desk of Bob\r\n" });
+                    }
+                }
+                Form1 form = Ui.Start(store);
+                foreach (string mode in new[] { "msg", "eml", "emlx", "html" })
+                {
+                    string dest = Ui.TempDir();
+                    Export(form, mode, dest);
+                    Assert.Equal(4, Files(Path.Combine(dest, "subjects", "TopofPersonalFolders", "Inbox"), "*." + mode).Length);
+                }
+                string mboxDest = Ui.TempDir();
+                Export(form, "mbox", mboxDest);
+                string mbox = File.ReadAllText(Path.Combine(mboxDest, "subjects", "TopofPersonalFolders", "Inbox", "Inbox.mbox"));
+                Assert.Equal(4, mbox.Split(new[] { ">From the desk" }, StringSplitOptions.None).Length - 1);
+                Assert.Empty(Ui.Messages);
+            });
+        }
+
+        // The store's folders have no container class, and Inbox is gone from the file when the
+        // export runs.
+        [Fact]
+        public void PstExportKeepsEachFolderTypeAndReportsAFolderItCannotRead()
+        {
+            Ui.Run(() =>
+            {
+                string store = Path.Combine(Ui.TempDir(), "plain.pst");
+                using (PersonalStorage pst = PersonalStorage.Create(store, FileFormatVersion.Unicode))
+                {
+                    pst.RootFolder.AddSubFolder("Contacts", "");
+                    pst.RootFolder.AddSubFolder("Inbox", "").AddMessage(new MapiMessage { Subject = "Kept" });
+                }
+                Form1 form = Ui.Start(store);
+                using (PersonalStorage pst = PersonalStorage.Create(store, FileFormatVersion.Unicode))
+                {
+                    pst.RootFolder.AddSubFolder("Contacts", "");
+                }
+                string dest = Ui.TempDir();
+                Export(form, "pst", dest);
+                Assert.NotEmpty(Ui.Messages);
+                using (PersonalStorage pst = PersonalStorage.FromFile(Path.Combine(dest, "plain.pst")))
+                {
+                    FolderInfo top = pst.RootFolder.GetSubFolders().First(f => f.DisplayName == "Top of Personal Folders");
+                    Assert.Equal("IPF.Contact", top.GetSubFolders().Single().ContainerClass);
+                }
+
+                string damaged = Path.Combine(dest, "damaged.pst");
+                File.WriteAllText(damaged, "not a store");
+                Ui.Call(form, "CreatePST", damaged, "");
+                Ui.Call(form, "ReleaseStore");
+                Assert.Equal("not a store", File.ReadAllText(damaged));
             });
         }
 

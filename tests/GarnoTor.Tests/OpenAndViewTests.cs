@@ -109,6 +109,22 @@ namespace GarnoTor.Tests
         }
 
         [Fact]
+        public void SelectingAnotherFolderWhileOneLoadsListsEachOnce()
+        {
+            Ui.Run(() =>
+            {
+                Form1 form = Ui.Start(Ui.SamplePst);
+                TreeView tree = Ui.Get<TreeView>(form, "treeView1");
+                tree.SelectedNode = Ui.Node(form, "Inbox(3)");
+                tree.SelectedNode = Ui.Node(form, "Contacts(1)");
+                Ui.WaitForWorkers(form);
+                Assert.Single(Ui.Get<FastObjectListView>(form, "fastObjectListView1").Items);
+                var folders = Ui.Get<System.Collections.Generic.List<sourceFileList>>(form, "sourceFileListData")[0].FolderList;
+                Assert.Equal(3, folders.First(f => f.TreeNode.Text == "Inbox(3)").MessageHeaderList.Count);
+            });
+        }
+
+        [Fact]
         public void SelectingAnItemFillsThePreview()
         {
             Ui.Run(() =>
@@ -174,6 +190,7 @@ namespace GarnoTor.Tests
                 Ui.WaitForWorkers(form);
                 Assert.True(alert.IsDisposed || !alert.Visible);
                 Assert.True(Ui.Get<FastObjectListView>(form, "fastObjectListView1").Items.Count < 300);
+                Assert.Null(Ui.Get<clsFolderList>(form, "currentFolderInfo").MessageHeaderList);
             });
         }
 

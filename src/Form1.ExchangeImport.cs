@@ -12,25 +12,25 @@ namespace GarnoTor
             if (sourceFileListData.Count > 0)
             {
                 // The dialog gets the same list and tree instances this form uses, not copies.
-                ExportData mip = new ExportData();
-                mip.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-                mip.tempPath = tempPath;
-                mip.treeView = treeView1;
-                mip.pd = pd;
-                mip.SoftwareAs = SoftwareAs;
-                mip.sourceFileListData = sourceFileListData;
-                mip.treeView = treeView1;
-                mip.FolderList = FolderList;
-                mip.FormClosed += delegate
+                ExportData exportFrm = new ExportData();
+                exportFrm.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+                exportFrm.tempPath = tempPath;
+                exportFrm.treeView = treeView1;
+                exportFrm.pd = pd;
+                exportFrm.SoftwareAs = SoftwareAs;
+                exportFrm.sourceFileListData = sourceFileListData;
+                exportFrm.treeView = treeView1;
+                exportFrm.FolderList = FolderList;
+                exportFrm.FormClosed += delegate
                 {
-                    if (!mip.CancelProcess)
+                    if (!exportFrm.CancelProcess)
                     {
-                        export_mode = mip.export_mode;
-                        destinationPath = mip.destinationPath;
+                        export_mode = exportFrm.export_mode;
+                        destinationPath = exportFrm.destinationPath;
                         StartSavingProcess(bw_DoWorkOSTANDPSTSaveMailbox);
                     }
                 };
-                mip.ShowDialog();
+                exportFrm.ShowDialog();
             }
         }
 
@@ -554,10 +554,10 @@ namespace GarnoTor
                     {
                         home.CountryOrRegion = HomeCountry;
                     }
-                    string Homecountertcode = mycontct.PhysicalAddresses.HomeAddress.CountryCode;
-                    if (!string.IsNullOrEmpty(Homecountertcode) && string.IsNullOrEmpty(HomeCountry))
+                    string HomeCountryCode = mycontct.PhysicalAddresses.HomeAddress.CountryCode;
+                    if (!string.IsNullOrEmpty(HomeCountryCode) && string.IsNullOrEmpty(HomeCountry))
                     {
-                        home.CountryOrRegion = Homecountertcode;
+                        home.CountryOrRegion = HomeCountryCode;
                     }
                     string HomePostalCode = mycontct.PhysicalAddresses.HomeAddress.PostalCode;
                     if (!string.IsNullOrEmpty(HomePostalCode))
@@ -716,18 +716,15 @@ namespace GarnoTor
                     {
                         contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.AssistantPhone] = AssistantTelephoneNumber;
                     }
-                    // Business1 carries the second business number into BusinessPhone2 and
-                    // Business2 carries the main one. Home1 and Home2 below follow the same
-                    // pattern.
-                    string Business1 = mycontct.Telephones.Business2TelephoneNumber;
-                    if (!string.IsNullOrEmpty(Business1))
+                    string BusinessPhone2 = mycontct.Telephones.Business2TelephoneNumber;
+                    if (!string.IsNullOrEmpty(BusinessPhone2))
                     {
-                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.BusinessPhone2] = Business1;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.BusinessPhone2] = BusinessPhone2;
                     }
-                    string Business2 = mycontct.Telephones.BusinessTelephoneNumber;
-                    if (!string.IsNullOrEmpty(Business2))
+                    string BusinessPhone = mycontct.Telephones.BusinessTelephoneNumber;
+                    if (!string.IsNullOrEmpty(BusinessPhone))
                     {
-                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.BusinessPhone] = Business2;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.BusinessPhone] = BusinessPhone;
                     }
                     string CallBack = mycontct.Telephones.CallbackTelephoneNumber;
                     if (!string.IsNullOrEmpty(CallBack))
@@ -754,15 +751,15 @@ namespace GarnoTor
                     {
                         contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.CompanyMainPhone] = Company;
                     }
-                    string Home1 = mycontct.Telephones.Home2TelephoneNumber;
-                    if (!string.IsNullOrEmpty(Home1))
+                    string HomePhone2 = mycontct.Telephones.Home2TelephoneNumber;
+                    if (!string.IsNullOrEmpty(HomePhone2))
                     {
-                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.HomePhone2] = Home1;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.HomePhone2] = HomePhone2;
                     }
-                    string Home2 = mycontct.Telephones.HomeTelephoneNumber;
-                    if (!string.IsNullOrEmpty(Home2))
+                    string HomePhone = mycontct.Telephones.HomeTelephoneNumber;
+                    if (!string.IsNullOrEmpty(HomePhone))
                     {
-                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.HomePhone] = Home2;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.HomePhone] = HomePhone;
                     }
                     string Isdn = mycontct.Telephones.IsdnNumber;
                     if (!string.IsNullOrEmpty(Isdn))

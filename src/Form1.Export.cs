@@ -492,10 +492,10 @@ namespace GarnoTor
                                                 // The .mbox file is named after the folder's display
                                                 // name, cleaned of the same four characters as
                                                 // subjects.
-                                                var folderDIpStr = currentFolderInfo.DisplayName.Replace(":", " ").Replace("\\", " ").Replace("?", " ").Replace("/", " ");
+                                                var mboxName = currentFolderInfo.DisplayName.Replace(":", " ").Replace("\\", " ").Replace("?", " ").Replace("/", " ");
                                                 // The StreamWriter(path) constructor overwrites an
                                                 // existing file and writes UTF-8.
-                                                sw = new StreamWriter(FolderPath + @"\" + folderDIpStr + ".mbox");
+                                                sw = new StreamWriter(FolderPath + @"\" + mboxName + ".mbox");
                                                 try
                                                 {
                                                     if (treeView1.InvokeRequired)
@@ -542,22 +542,21 @@ namespace GarnoTor
                                                                 if (!extractedMapiMessage.MessageClass.ToLower().Contains("contact") && !extractedMapiMessage.MessageClass.ToLower().Contains("task") && !extractedMapiMessage.MessageClass.ToLower().Contains("stickynote") && !extractedMapiMessage.MessageClass.ToLower().Contains("appointment") && !extractedMapiMessage.MessageClass.ToLower().Contains("activity"))
                                                                 {
                                                                     string emailSubject1 = GetSubjectFileName(extractedMapiMessage.Subject);
-                                                                    string ss = FolderPath + @"\" + emailSubject1 + ".eml";
-                                                                    extractedMapiMessage.Save(ss, SaveOptions.DefaultEml);
+                                                                    string emlPath = FolderPath + @"\" + emailSubject1 + ".eml";
+                                                                    extractedMapiMessage.Save(emlPath, SaveOptions.DefaultEml);
                                                                     try
                                                                     {
                                                                         // If the save did not produce the file, nothing is
                                                                         // appended for this message.
-                                                                        if (File.Exists(ss))
+                                                                        if (File.Exists(emlPath))
                                                                         {
                                                                             // In mbox, each message starts with a line beginning
                                                                             // "From ". This line goes before the message text,
                                                                             // and a blank separator follows the text.
                                                                             string line = "From - ";
-                                                                            string tempFilePath = ss;
                                                                             // ReadToEnd loads the whole .eml text into memory
                                                                             // before it is appended.
-                                                                            StreamReader sr = new StreamReader(ss);
+                                                                            StreamReader sr = new StreamReader(emlPath);
                                                                             string value = sr.ReadToEnd();
                                                                             sr.Close();
                                                                             // A line of the message that begins with "From "
@@ -572,7 +571,7 @@ namespace GarnoTor
                                                                             // has been written to the mbox. If the read or
                                                                             // append throws, the file stays in the folder's
                                                                             // directory.
-                                                                            File.Delete(tempFilePath);
+                                                                            File.Delete(emlPath);
                                                                         }
                                                                     }
                                                                     catch (Exception ex)

@@ -19,7 +19,7 @@ namespace GarnoTor
             try
             {
                 EmailMessage NewMessage = new EmailMessage(exservices);
-                #region Append Eamil Fields
+                #region Append Email Fields
                 // A throw in any assignment here leaves the later fields unset, and the message is
                 // still saved afterwards.
                 try
@@ -63,7 +63,7 @@ namespace GarnoTor
                 // The cast throws when the message is not a task. The outer catch then shows
                 // that, and the item is skipped.
                 sourceTask = (MapiTask)message.ToMapiMessageItem();
-                #region Append Eamil Fields
+                #region Append Email Fields
                 // Fields are set in this order inside one try. If one assignment throws, the
                 // fields after it stay unset, but the item is still saved below with whatever was
                 // filled in.
@@ -118,32 +118,32 @@ namespace GarnoTor
         {
             try
             {
-                Microsoft.Exchange.WebServices.Data.Task NewMessage = new Microsoft.Exchange.WebServices.Data.Task(exservices);
+                Microsoft.Exchange.WebServices.Data.Task newTask = new Microsoft.Exchange.WebServices.Data.Task(exservices);
                 MapiTask mapitask = new MapiTask();
                 // Same rules as ImportActivityItems: a non-task message fails the cast and is
                 // skipped with a message, and a single bad attachment is dropped on its own.
                 mapitask = (MapiTask)message.ToMapiMessageItem();
-                #region Append Eamil Fields
+                #region Append Email Fields
                 try
                 {
-                    NewMessage.Body = (MessageBody)mapitask.Body;
+                    newTask.Body = (MessageBody)mapitask.Body;
 
                     if (mapitask.Attachments.Count > 0)
                     {
-                        foreach (MapiAttachment obj1 in mapitask.Attachments)
+                        foreach (MapiAttachment attachment in mapitask.Attachments)
                         {
                             try
                             {
-                                NewMessage.Attachments.AddFileAttachment(obj1.FileName, obj1.BinaryData);
+                                newTask.Attachments.AddFileAttachment(attachment.FileName, attachment.BinaryData);
                             }
                             catch
                             {
                             }
                         }
                     }
-                    NewMessage.StartDate = mapitask.StartDate;
-                    NewMessage.Subject = mapitask.Subject;
-                    NewMessage.DueDate = mapitask.DueDate;
+                    newTask.StartDate = mapitask.StartDate;
+                    newTask.Subject = mapitask.Subject;
+                    newTask.DueDate = mapitask.DueDate;
                 }
                 catch
                 {
@@ -154,7 +154,7 @@ namespace GarnoTor
                 // As above, a failed Save is shown.
                 try
                 {
-                    NewMessage.Save(folder);
+                    newTask.Save(folder);
                 }
                 catch (Exception ex)
                 {

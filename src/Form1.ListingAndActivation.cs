@@ -102,11 +102,11 @@ namespace GarnoTor
 
                                 try
                                 {
-                                    MapiMessage mapremoveraitmessage = personalStorage.ExtractMessage(msgInfo);
-                                    tempMessageList.Add(mapremoveraitmessage);
+                                    MapiMessage mapiMessage = personalStorage.ExtractMessage(msgInfo);
+                                    tempMessageList.Add(mapiMessage);
                                     ExMailHeaderClass tempheader = new ExMailHeaderClass();
 
-                                    if (mapremoveraitmessage.Attachments.Count > 0)
+                                    if (mapiMessage.Attachments.Count > 0)
                                     {
                                         tempheader.szATTSTAT = "True";
                                     }
@@ -118,20 +118,20 @@ namespace GarnoTor
 
 
                                     tempheader.szNo = i;
-                                    tempheader.szDate = mapremoveraitmessage.DeliveryTime.ToString();
+                                    tempheader.szDate = mapiMessage.DeliveryTime.ToString();
 
-                                    tempheader.szFrom = mapremoveraitmessage.SenderName;
-                                    tempheader.szTYPE = mapremoveraitmessage.MessageClass;
+                                    tempheader.szFrom = mapiMessage.SenderName;
+                                    tempheader.szTYPE = mapiMessage.MessageClass;
 
-                                    if ((mapremoveraitmessage.SenderEmailAddress != "") && mapremoveraitmessage.SenderEmailAddress != null)
+                                    if ((mapiMessage.SenderEmailAddress != "") && mapiMessage.SenderEmailAddress != null)
                                     {
-                                        tempheader.szFrom += "<" + mapremoveraitmessage.SenderEmailAddress + ">";
+                                        tempheader.szFrom += "<" + mapiMessage.SenderEmailAddress + ">";
 
 
                                     }
 
 
-                                    tempheader.szSubject = mapremoveraitmessage.Subject;
+                                    tempheader.szSubject = mapiMessage.Subject;
 
 
 
@@ -175,11 +175,11 @@ namespace GarnoTor
                                         treeView1.Invoke((MethodInvoker)delegate
                                         {
 
-                                            if (mapremoveraitmessage.Subject != null)
+                                            if (mapiMessage.Subject != null)
                                             {
 
                                                 alert.ProgressValue = i;
-                                                alert.prStatus = "Extracting Message " + i.ToString() + "/" + counter.ToString() + ": ( " + mapremoveraitmessage.Subject.ToString() + " )";
+                                                alert.prStatus = "Extracting Message " + i.ToString() + "/" + counter.ToString() + ": ( " + mapiMessage.Subject.ToString() + " )";
                                             }
 
 
@@ -194,12 +194,12 @@ namespace GarnoTor
 
 
 
-                                        if (mapremoveraitmessage.Subject != null)
+                                        if (mapiMessage.Subject != null)
                                         {
 
                                             alert.ProgressValue = i;
 
-                                            alert.prStatus = "Extracting Message " + i.ToString() + "/" + counter.ToString() + ": ( " + mapremoveraitmessage.Subject.ToString() + " )";
+                                            alert.prStatus = "Extracting Message " + i.ToString() + "/" + counter.ToString() + ": ( " + mapiMessage.Subject.ToString() + " )";
                                         }
                                     }
 

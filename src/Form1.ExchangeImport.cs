@@ -19,7 +19,6 @@ namespace GarnoTor
                 exportFrm.pd = pd;
                 exportFrm.SoftwareAs = SoftwareAs;
                 exportFrm.sourceFileListData = sourceFileListData;
-                exportFrm.treeView = treeView1;
                 exportFrm.FolderList = FolderList;
                 exportFrm.FormClosed += delegate
                 {
@@ -225,11 +224,10 @@ namespace GarnoTor
                                     if (citem.TreeNode.Checked)
                                     {
                                         Aspose.Email.Storage.Pst.FolderInfo cur_folder = personalStorage.GetFolderById(citem.folderInfo.EntryId);
-                                        string FolderNamePath = cur_folder.RetrieveFullPath().ToString();
+                                        string FolderNamePath = cur_folder.RetrieveFullPath();
                                         // Strips the storage's root name so the server path starts
                                         // at the user's own top-level folder rather than under a
                                         // folder named after the root.
-                                        FolderNamePath = FolderNamePath.Replace("Top of Personal Folders\\", "");
                                         FolderNamePath = FolderNamePath.Replace("Top of Personal Folders\\", "");
                                         // The folder's container class decides the server folder
                                         // class created in CreateFolder.
@@ -242,11 +240,11 @@ namespace GarnoTor
                                         {
                                             if(label6.InvokeRequired)
                                             {
-                                                label6.Invoke((MethodInvoker)delegate { alert.prStatus = "Extracting Folder: ( " + cur_folder.RetrieveFullPath().ToString() + " )"; });
+                                                label6.Invoke((MethodInvoker)delegate { alert.prStatus = "Extracting Folder: ( " + cur_folder.RetrieveFullPath() + " )"; });
                                             }
                                             else
                                             {
-                                                alert.prStatus = "Extracting Folder: ( " + cur_folder.RetrieveFullPath().ToString() + " )";
+                                                alert.prStatus = "Extracting Folder: ( " + cur_folder.RetrieveFullPath() + " )";
                                             }                                           
                                             
                                             // Progress is switched from Marquee to Blocks only
@@ -296,12 +294,12 @@ namespace GarnoTor
                                                             // Invoke runs synchronously, so the delegate reads
                                                             // the current i and message before the loop moves
                                                             // on.
-                                                            label6.Invoke((MethodInvoker)delegate { alert.ProgressValue = i; if (message.Subject != null) { alert.prStatus = "Saving Message " + i.ToString() + "/" + counter.ToString() + ": ( " + message.Subject.ToString() + " )"; } });
+                                                            label6.Invoke((MethodInvoker)delegate { alert.ProgressValue = i; if (message.Subject != null) { alert.prStatus = "Saving Message " + i.ToString() + "/" + counter.ToString() + ": ( " + message.Subject + " )"; } });
                                                         }
                                                         else
                                                         {
                                                             alert.ProgressValue = i;
-                                                            if (message.Subject != null) { alert.prStatus = "Saving Message " + i.ToString() + "/" + counter.ToString() + ": ( " + message.Subject.ToString() + " )"; }
+                                                            if (message.Subject != null) { alert.prStatus = "Saving Message " + i.ToString() + "/" + counter.ToString() + ": ( " + message.Subject + " )"; }
                                                         }                                                        
                                                     }
                                                     catch { }
@@ -396,8 +394,7 @@ namespace GarnoTor
             // with no padding.
             byte[] guidbytes = Guid.NewGuid().ToByteArray();
             uint formnumber = BitConverter.ToUInt32(guidbytes, 0) ^ BitConverter.ToUInt32(guidbytes, 4) ^ BitConverter.ToUInt32(guidbytes, 8) ^ BitConverter.ToUInt32(guidbytes, 12);
-            string strformnumber = formnumber.ToString("X");
-            return strformnumber;
+            return formnumber.ToString("X");
         }
 
         /// <summary>
@@ -457,7 +454,6 @@ namespace GarnoTor
             try
             {
                 Microsoft.Exchange.WebServices.Data.Contact contact = new Microsoft.Exchange.WebServices.Data.Contact(exservices);
-                Aspose.Email.Mapi.MapiContact mycontct = new Aspose.Email.Mapi.MapiContact();
 
                 Microsoft.Exchange.WebServices.Data.PhysicalAddressEntry home = new Microsoft.Exchange.WebServices.Data.PhysicalAddressEntry();
                 Microsoft.Exchange.WebServices.Data.PhysicalAddressEntry work = new Microsoft.Exchange.WebServices.Data.PhysicalAddressEntry();
@@ -469,7 +465,7 @@ namespace GarnoTor
 
                 // The cast throws if the item is not a contact. That exception reaches the outer
                 // catch, so nothing is saved and a message box is shown.
-                mycontct = (Aspose.Email.Mapi.MapiContact)message.ToMapiMessageItem();
+                Aspose.Email.Mapi.MapiContact mycontct = (Aspose.Email.Mapi.MapiContact)message.ToMapiMessageItem();
                 string contactName = mycontct.NameInfo.DisplayName;
                 if (!string.IsNullOrEmpty(contactName))
                 {
@@ -836,12 +832,11 @@ namespace GarnoTor
             try
             {
                 Microsoft.Exchange.WebServices.Data.Appointment appo = new Microsoft.Exchange.WebServices.Data.Appointment(exservices);
-                Aspose.Email.Mapi.MapiCalendar mycalendar=new Aspose.Email.Mapi.MapiCalendar();
                 try
                 {
                     // If the cast or any assignment in this block throws, the error is shown and
                     // the appointment is not saved.
-                    mycalendar = (Aspose.Email.Mapi.MapiCalendar)message.ToMapiMessageItem();
+                    Aspose.Email.Mapi.MapiCalendar mycalendar = (Aspose.Email.Mapi.MapiCalendar)message.ToMapiMessageItem();
                     appo.Body = mycalendar.Body;
                     if (mycalendar.Attachments.Count > 0)
                     {

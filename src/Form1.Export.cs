@@ -106,8 +106,8 @@ namespace GarnoTor
                                             // These two calls run before any message of this
                                             // folder is added to currentFolder at the AddMessage
                                             // step.
-                                            AddFolderOSTPST(currentFolderInfo.RetrieveFullPath().ToString(), currentFolderInfo.ContainerClass);
-                                            initFolder(currentFolderInfo.RetrieveFullPath().ToString());
+                                            AddFolderOSTPST(currentFolderInfo.RetrieveFullPath(), currentFolderInfo.ContainerClass);
+                                            initFolder(currentFolderInfo.RetrieveFullPath());
                                             try
                                             {
                                                 if (treeView1.InvokeRequired)
@@ -115,13 +115,13 @@ namespace GarnoTor
                                                     treeView1.Invoke(new MethodInvoker(delegate
                                                     {
                                                         alert.prStatus = "Loading Message";
-                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                     }));
                                                 }
                                                 else
                                                 {
                                                     alert.prStatus = "Loading Message";
-                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                 }
                                                 // This reads the whole message list of the folder
                                                 // before the loop starts.
@@ -134,13 +134,13 @@ namespace GarnoTor
                                                         // gets a maximum of 1. Example: 45 messages gives a
                                                         // maximum of 46. In the trial the bar stops at 30.
                                                         alert.ProgressMaximumValue = currentFolderMessageInfoCollection.Count + 1;
-                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                     }));
                                                 }
                                                 else
                                                 {
                                                     alert.ProgressMaximumValue = currentFolderMessageInfoCollection.Count + 1;
-                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                 }
                                                 // An empty folder still had its destination folder
                                                 // created above.
@@ -182,14 +182,14 @@ namespace GarnoTor
                                                                     // pst mode. Only the status text is left unchanged
                                                                     // for it.
                                                                     if (extractedMapiMessage.Subject != null)
-                                                                        alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject.ToString() + " )";
+                                                                        alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject + " )";
                                                                 }));
                                                             }
                                                             else
                                                             {
                                                                 alert.ProgressValue = Index;
                                                                 if (extractedMapiMessage.Subject != null)
-                                                                    alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject.ToString() + " )";
+                                                                    alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject + " )";
                                                             }
                                                         }
                                                         catch (Exception ex)
@@ -230,7 +230,7 @@ namespace GarnoTor
                                             // Each folder becomes a directory under
                                             // destinationPath\DestinationStoreName, named from its
                                             // full path in the source.
-                                            FolderPath = destinationPath + @"\" + DestinationStoreName + @"\" + GetValidFileName(currentFolderInfo.RetrieveFullPath().ToString());
+                                            FolderPath = destinationPath + @"\" + DestinationStoreName + @"\" + GetValidFileName(currentFolderInfo.RetrieveFullPath());
                                             // CreateDirectory also creates missing parent
                                             // directories and does nothing if the directory
                                             // already exists.
@@ -241,24 +241,24 @@ namespace GarnoTor
                                                 {
                                                     treeView1.Invoke(new MethodInvoker(delegate
                                                     {
-                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                     }));
                                                 }
                                                 else
-                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                 MessageInfoCollection currentFolderMessageInfoCollection = currentFolderInfo.GetContents();
                                                 if (treeView1.InvokeRequired)
                                                 {
                                                     treeView1.Invoke(new MethodInvoker(delegate
                                                     {
                                                         alert.ProgressMaximumValue = currentFolderMessageInfoCollection.Count + 1;
-                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                     }));
                                                 }
                                                 else
                                                 {
                                                     alert.ProgressMaximumValue = currentFolderMessageInfoCollection.Count + 1;
-                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                 }
                                                 if (currentFolderMessageInfoCollection.Count > 0)
                                                 {
@@ -285,13 +285,12 @@ namespace GarnoTor
                                                             {
                                                                 try
                                                                 {
-                                                                    MapiContact contact1 = new MapiContact();
                                                                     // The cast throws for any item that is not a
                                                                     // contact. The catch below then skips it, so in vcf
                                                                     // mode only contacts produce files. Other items are
                                                                     // still counted toward Index and the trial cap.
-                                                                    contact1 = (MapiContact)extractedMapiMessage.ToMapiMessageItem();
-                                                                    contact1.Save(FolderPath + @"\" + emailSubject1 + ".vcf", ContactSaveFormat.VCard);
+                                                                    MapiContact contact = (MapiContact)extractedMapiMessage.ToMapiMessageItem();
+                                                                    contact.Save(FolderPath + @"\" + emailSubject1 + ".vcf", ContactSaveFormat.VCard);
                                                                 }
                                                                 catch
                                                                 {
@@ -301,11 +300,10 @@ namespace GarnoTor
                                                             {
                                                                 try
                                                                 {
-                                                                    MapiCalendar calendar = new MapiCalendar();
                                                                     // As with vcf, only items that convert to a calendar
                                                                     // item produce an .ics file. Every other item is
                                                                     // skipped but still counted.
-                                                                    calendar = (MapiCalendar)extractedMapiMessage.ToMapiMessageItem();
+                                                                    MapiCalendar calendar = (MapiCalendar)extractedMapiMessage.ToMapiMessageItem();
                                                                     calendar.Save(FolderPath + @"\" + emailSubject1 + ".ics", AppointmentSaveFormat.Ics);
                                                                 }
                                                                 catch
@@ -334,14 +332,14 @@ namespace GarnoTor
                                                                 {
                                                                     alert.ProgressValue = Index;
                                                                     if (extractedMapiMessage.Subject != null)
-                                                                        alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject.ToString() + " )";
+                                                                        alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject + " )";
                                                                 }));
                                                             }
                                                             else
                                                             {
                                                                 alert.ProgressValue = Index;
                                                                 if (extractedMapiMessage.Subject != null)
-                                                                    alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject.ToString() + " )";
+                                                                    alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject + " )";
                                                             }
                                                         }
                                                         catch (Exception ex)
@@ -375,7 +373,7 @@ namespace GarnoTor
                                         try
                                         {
                                             var currentFolderInfo = personalStorage1.GetFolderById(item.folderInfo.EntryId);
-                                            FolderPath = destinationPath + @"\" + DestinationStoreName + @"\" + GetValidFileName(currentFolderInfo.RetrieveFullPath().ToString());
+                                            FolderPath = destinationPath + @"\" + DestinationStoreName + @"\" + GetValidFileName(currentFolderInfo.RetrieveFullPath());
                                             Directory.CreateDirectory(FolderPath);
                                             try
                                             {
@@ -383,24 +381,24 @@ namespace GarnoTor
                                                 {
                                                     treeView1.Invoke(new MethodInvoker(delegate
                                                     {
-                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                     }));
                                                 }
                                                 else
-                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                 MessageInfoCollection currentFolderMessageInfoCollection = currentFolderInfo.GetContents();
                                                 if (treeView1.InvokeRequired)
                                                 {
                                                     treeView1.Invoke(new MethodInvoker(delegate
                                                     {
                                                         alert.ProgressMaximumValue = currentFolderMessageInfoCollection.Count + 1;
-                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                     }));
                                                 }
                                                 else
                                                 {
                                                     alert.ProgressMaximumValue = currentFolderMessageInfoCollection.Count + 1;
-                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                 }
                                                 if (currentFolderMessageInfoCollection.Count > 0)
                                                 {
@@ -438,14 +436,14 @@ namespace GarnoTor
                                                                 {
                                                                     alert.ProgressValue = Index;
                                                                     if (extractedMapiMessage.Subject != null)
-                                                                        alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject.ToString() + " )";
+                                                                        alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject + " )";
                                                                 }));
                                                             }
                                                             else
                                                             {
                                                                 alert.ProgressValue = Index;
                                                                 if (extractedMapiMessage.Subject != null)
-                                                                    alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject.ToString() + " )";
+                                                                    alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject + " )";
                                                             }
                                                         }
                                                         catch (Exception ex)
@@ -482,7 +480,7 @@ namespace GarnoTor
                                             var currentFolderInfo = personalStorage1.GetFolderById(item.folderInfo.EntryId);
                                             // Every "/" in the folder's path becomes a space; destinationPath
                                             // keeps its own.
-                                            FolderPath = destinationPath + @"\" + DestinationStoreName + @"\" + GetValidFileName(currentFolderInfo.RetrieveFullPath().ToString()).Replace("/", " ");
+                                            FolderPath = destinationPath + @"\" + DestinationStoreName + @"\" + GetValidFileName(currentFolderInfo.RetrieveFullPath()).Replace("/", " ");
                                             // The directory is created before the container-class
                                             // test, so contact, task, note, calendar and journal
                                             // folders end up as empty directories.
@@ -502,11 +500,11 @@ namespace GarnoTor
                                                     {
                                                         treeView1.Invoke(new MethodInvoker(delegate
                                                         {
-                                                            alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                            alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                         }));
                                                     }
                                                     else
-                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                     // This try covers the message loop only, so the
                                                     // Close below runs even when the loop throws.
                                                     MessageInfoCollection currentFolderMessageInfoCollection = currentFolderInfo.GetContents();
@@ -515,13 +513,13 @@ namespace GarnoTor
                                                         treeView1.Invoke(new MethodInvoker(delegate
                                                         {
                                                             alert.ProgressMaximumValue = currentFolderMessageInfoCollection.Count + 1;
-                                                            alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                            alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                         }));
                                                     }
                                                     else
                                                     {
                                                         alert.ProgressMaximumValue = currentFolderMessageInfoCollection.Count + 1;
-                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                     }
                                                     if (currentFolderMessageInfoCollection.Count > 0)
                                                     {
@@ -587,14 +585,14 @@ namespace GarnoTor
                                                                     {
                                                                         alert.ProgressValue = Index;
                                                                         if (extractedMapiMessage.Subject != null)
-                                                                            alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject.ToString() + " )";
+                                                                            alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject + " )";
                                                                     }));
                                                                 }
                                                                 else
                                                                 {
                                                                     alert.ProgressValue = Index;
                                                                     if (extractedMapiMessage.Subject != null)
-                                                                        alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject.ToString() + " )";
+                                                                        alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject + " )";
                                                                 }
                                                             }
                                                             catch (Exception ex)
@@ -632,7 +630,7 @@ namespace GarnoTor
                                         try
                                         {
                                             var currentFolderInfo = personalStorage1.GetFolderById(item.folderInfo.EntryId);
-                                            FolderPath = destinationPath + @"\" + DestinationStoreName + @"\" + GetValidFileName(currentFolderInfo.RetrieveFullPath().ToString());
+                                            FolderPath = destinationPath + @"\" + DestinationStoreName + @"\" + GetValidFileName(currentFolderInfo.RetrieveFullPath());
                                             Directory.CreateDirectory(FolderPath);
                                             try
                                             {
@@ -640,24 +638,24 @@ namespace GarnoTor
                                                 {
                                                     treeView1.Invoke(new MethodInvoker(delegate
                                                     {
-                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                     }));
                                                 }
                                                 else
-                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                 MessageInfoCollection currentFolderMessageInfoCollection = currentFolderInfo.GetContents();
                                                 if (treeView1.InvokeRequired)
                                                 {
                                                     treeView1.Invoke(new MethodInvoker(delegate
                                                     {
                                                         alert.ProgressMaximumValue = currentFolderMessageInfoCollection.Count + 1;
-                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                     }));
                                                 }
                                                 else
                                                 {
                                                     alert.ProgressMaximumValue = currentFolderMessageInfoCollection.Count + 1;
-                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                 }
                                                 if (currentFolderMessageInfoCollection.Count > 0)
                                                 {
@@ -689,13 +687,13 @@ namespace GarnoTor
                                                                 {
                                                                     alert.ProgressValue = Index;
                                                                     if (extractedMapiMessage.Subject != null)
-                                                                        alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject.ToString() + " )";
+                                                                        alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject + " )";
                                                                 }));
                                                             }
                                                             else
                                                             {
                                                                 if (extractedMapiMessage.Subject != null)
-                                                                    alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject.ToString() + " )";
+                                                                    alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject + " )";
                                                             }
                                                         }
                                                         catch (Exception ex)
@@ -729,7 +727,7 @@ namespace GarnoTor
                                         try
                                         {
                                             var currentFolderInfo = personalStorage1.GetFolderById(item.folderInfo.EntryId);
-                                            FolderPath = destinationPath + @"\" + DestinationStoreName + @"\" + GetValidFileName(currentFolderInfo.RetrieveFullPath().ToString());
+                                            FolderPath = destinationPath + @"\" + DestinationStoreName + @"\" + GetValidFileName(currentFolderInfo.RetrieveFullPath());
                                             Directory.CreateDirectory(FolderPath);
                                             try
                                             {
@@ -737,24 +735,24 @@ namespace GarnoTor
                                                 {
                                                     treeView1.Invoke(new MethodInvoker(delegate
                                                     {
-                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                     }));
                                                 }
                                                 else
-                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                 MessageInfoCollection currentFolderMessageInfoCollection = currentFolderInfo.GetContents();
                                                 if (treeView1.InvokeRequired)
                                                 {
                                                     treeView1.Invoke(new MethodInvoker(delegate
                                                     {
                                                         alert.ProgressMaximumValue = currentFolderMessageInfoCollection.Count + 1;
-                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                        alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                     }));
                                                 }
                                                 else
                                                 {
                                                     alert.ProgressMaximumValue = currentFolderMessageInfoCollection.Count + 1;
-                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath().ToString() + " )";
+                                                    alert.prStatus = "Extracting Folder: ( " + currentFolderInfo.RetrieveFullPath() + " )";
                                                 }
                                                 if (currentFolderMessageInfoCollection.Count > 0)
                                                 {
@@ -784,14 +782,14 @@ namespace GarnoTor
                                                                 {
                                                                     alert.ProgressValue = Index;
                                                                     if (extractedMapiMessage.Subject != null)
-                                                                        alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject.ToString() + " )";
+                                                                        alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject + " )";
                                                                 }));
                                                             }
                                                             else
                                                             {
                                                                 alert.ProgressValue = Index;
                                                                 if (extractedMapiMessage.Subject != null)
-                                                                    alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject.ToString() + " )";
+                                                                    alert.prStatus = "Saving Message " + Index.ToString() + "/" + counter.ToString() + ": ( " + extractedMapiMessage.Subject + " )";
                                                             }
                                                         }
                                                         catch (Exception ex)

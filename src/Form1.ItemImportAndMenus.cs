@@ -59,17 +59,16 @@ namespace GarnoTor
             try
             {
                 Microsoft.Exchange.WebServices.Data.Task activityItem = new Microsoft.Exchange.WebServices.Data.Task(exservices);
-                MapiTask sourceTask = new MapiTask();
                 // The cast throws when the message is not a task. The outer catch then shows
                 // that, and the item is skipped.
-                sourceTask = (MapiTask)message.ToMapiMessageItem();
+                MapiTask sourceTask = (MapiTask)message.ToMapiMessageItem();
                 #region Append Email Fields
                 // Fields are set in this order inside one try. If one assignment throws, the
                 // fields after it stay unset, but the item is still saved below with whatever was
                 // filled in.
                 try
                 {
-                    activityItem.Body = (MessageBody)sourceTask.Body;
+                    activityItem.Body = sourceTask.Body;
 
                     if (sourceTask.Attachments.Count > 0)
                     {
@@ -119,14 +118,13 @@ namespace GarnoTor
             try
             {
                 Microsoft.Exchange.WebServices.Data.Task newTask = new Microsoft.Exchange.WebServices.Data.Task(exservices);
-                MapiTask mapitask = new MapiTask();
                 // Same rules as ImportActivityItems: a non-task message fails the cast and is
                 // skipped with a message, and a single bad attachment is dropped on its own.
-                mapitask = (MapiTask)message.ToMapiMessageItem();
+                MapiTask mapitask = (MapiTask)message.ToMapiMessageItem();
                 #region Append Email Fields
                 try
                 {
-                    newTask.Body = (MessageBody)mapitask.Body;
+                    newTask.Body = mapitask.Body;
 
                     if (mapitask.Attachments.Count > 0)
                     {
@@ -390,7 +388,6 @@ namespace GarnoTor
                     migrateToGmail.defaultusername = defaultusername;
                     migrateToGmail.connecting_thread = connecting_thread;
                     migrateToGmail.SoftwareAs = SoftwareAs;
-                    migrateToGmail.treeView = treeView1;
                     migrateToGmail.FolderList = FolderList;
                     migrateToGmail.FormClosed += (_, arg) =>
                     {
@@ -534,7 +531,6 @@ namespace GarnoTor
                 migrateToOffice365.defaultusername = defaultusername;
                 migrateToOffice365.connecting_thread = connecting_thread;
                 migrateToOffice365.SoftwareAs = SoftwareAs;
-                migrateToOffice365.treeView = treeView1;
                 migrateToOffice365.FolderList = FolderList;
                 migrateToOffice365.ShowDialog();
                 if (!migrateToOffice365.CancelProcess)
@@ -598,9 +594,8 @@ namespace GarnoTor
                 migrateToOffice365.defaultusername = defaultusername;
                 migrateToOffice365.connecting_thread = connecting_thread;
                 migrateToOffice365.SoftwareAs = SoftwareAs;
-                migrateToOffice365.treeView = treeView1;
                 migrateToOffice365.FolderList = FolderList;
-                                migrateToOffice365._access_paramiter = _access_paramiter;
+                migrateToOffice365._access_paramiter = _access_paramiter;
                 migrateToOffice365.main_title = "Import Outlook OST to Office 365 or Exchange Server Mailbox";
                 migrateToOffice365.sub_title = "Mapping Outlook OST file and Office 365 or Exchange Server Mailbox";
                 migrateToOffice365.ShowDialog();

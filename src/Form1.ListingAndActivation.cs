@@ -74,7 +74,7 @@ namespace GarnoTor
                            
                                 alert.ProgressMaximumValue = counter + 1;
                  
-                                alert.prStatus = "Extracting Folder: " + fldInfo.RetrieveFullPath().ToString();
+                                alert.prStatus = "Extracting Folder: " + fldInfo.RetrieveFullPath();
                             });
                         }
                         else
@@ -85,7 +85,7 @@ namespace GarnoTor
 
                             alert.ProgressMaximumValue = counter + 1;
 
-                            alert.prStatus = "Extracting Folder: " + fldInfo.RetrieveFullPath().ToString();
+                            alert.prStatus = "Extracting Folder: " + fldInfo.RetrieveFullPath();
                         }
 
 
@@ -179,7 +179,7 @@ namespace GarnoTor
                                             {
 
                                                 alert.ProgressValue = i;
-                                                alert.prStatus = "Extracting Message " + i.ToString() + "/" + counter.ToString() + ": ( " + mapiMessage.Subject.ToString() + " )";
+                                                alert.prStatus = "Extracting Message " + i.ToString() + "/" + counter.ToString() + ": ( " + mapiMessage.Subject + " )";
                                             }
 
 
@@ -199,14 +199,14 @@ namespace GarnoTor
 
                                             alert.ProgressValue = i;
 
-                                            alert.prStatus = "Extracting Message " + i.ToString() + "/" + counter.ToString() + ": ( " + mapiMessage.Subject.ToString() + " )";
+                                            alert.prStatus = "Extracting Message " + i.ToString() + "/" + counter.ToString() + ": ( " + mapiMessage.Subject + " )";
                                         }
                                     }
 
 
 
                                 }
-                                catch (Exception ex) { }
+                                catch { }
                             }
                         }
                     }
@@ -350,7 +350,7 @@ namespace GarnoTor
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
             }
 
 
@@ -762,7 +762,7 @@ namespace GarnoTor
         }
         private void fastObjectListView1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Object obj = (Object)fastObjectListView1.SelectedObject;
+            Object obj = fastObjectListView1.SelectedObject;
 
             if (obj == null)
             {

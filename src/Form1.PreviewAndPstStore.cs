@@ -27,13 +27,11 @@ namespace GarnoTor
     {
         void OSTPSTMailView(ExMailHeaderClass tempobj)
         {
-            string szNo = "";
             if (tempobj != null)
             {
-                szNo = tempobj.szNo.ToString();
                 try
                 {
-                    int tempIndex = int.Parse(szNo);
+                    int tempIndex = tempobj.szNo;
                     MapiMessage tempMMItem = null;
                     if (currentFolderInfo.MessageList == null)
                     {
@@ -112,8 +110,7 @@ namespace GarnoTor
                         if (tempMMItem.MessageClass.ToLower().Contains("contact"))
                         {
                             var str = "";
-                            MapiContact contact = new MapiContact();
-                            contact = (MapiContact)tempMMItem.ToMapiMessageItem();
+                            MapiContact contact = (MapiContact)tempMMItem.ToMapiMessageItem();
 
                             var DisplayName = contact.NameInfo.DisplayName;
                             if (!string.IsNullOrEmpty(DisplayName))
@@ -470,8 +467,7 @@ namespace GarnoTor
                         else if (tempMMItem.MessageClass.ToLower().Contains("appointment"))
                         {
                             var str = "";
-                            MapiCalendar appointment = new MapiCalendar();
-                            appointment = (MapiCalendar)tempMMItem.ToMapiMessageItem();
+                            MapiCalendar appointment = (MapiCalendar)tempMMItem.ToMapiMessageItem();
 
                             var StartDate = appointment.StartDate.ToString();
                             if (!string.IsNullOrEmpty(StartDate))
@@ -546,8 +542,7 @@ namespace GarnoTor
                         else if (tempMMItem.MessageClass.ToLower().Contains("task"))
                         {
                             var str = "";
-                            MapiTask task = new MapiTask();
-                            task = (MapiTask)tempMMItem.ToMapiMessageItem();
+                            MapiTask task = (MapiTask)tempMMItem.ToMapiMessageItem();
 
                             var StartDate = task.StartDate.ToString();
                             if (!string.IsNullOrEmpty(StartDate))

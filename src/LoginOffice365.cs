@@ -92,7 +92,7 @@ namespace GarnoTor
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 Run();
             }
-            catch (Exception ex)
+            catch
             {
 
             }
@@ -186,7 +186,6 @@ namespace GarnoTor
                     exservices = new ExchangeService();
                     exservices.Credentials = new WebCredentials(username, password);
                     exservices.Url = new Uri("https://outlook.office365.com/EWS/Exchange.asmx");
-                    Mailbox _mailboxtoExport = new Mailbox(username);
                     try
                     {
                         FolderView Viewtop = new FolderView(int.MaxValue);
@@ -219,7 +218,6 @@ namespace GarnoTor
                     exservices.UseDefaultCredentials = false;
                     exservices.Credentials = new WebCredentials(username, password);
                     exservices.Url = new Uri("https://" + domain_name + "/EWS/Exchange.asmx");
-                    Mailbox _mailboxtoExport = new Mailbox(username);
                     try
                     {
                         FolderView Viewtop = new FolderView(int.MaxValue);
@@ -390,7 +388,6 @@ namespace GarnoTor
                                 exservices.Url = new Uri("https://outlook.office365.com/EWS/Exchange.asmx");
                                 exservices.Credentials = new OAuthCredentials(authResult.AccessToken);
                                 exservices.HttpHeaders.Add("X-AnchorMailbox", authResult.Account.Username);
-                                Mailbox _mailboxtoExport = new Mailbox(authResult.Account.Username);
                                 try
                                 {
                                     _access_paramiter.currentmailbox = username = authResult.Account.Username;
@@ -434,7 +431,6 @@ namespace GarnoTor
                             {
                                 this.progressBar1.Invoke((MethodInvoker)delegate ()
                                 {
-                                    string _success = string.Empty;
                                     prstatus.Text = "Please wait... Loading Mailbox List";
                                     buttonConnect.Text = "Connected";
                                     if (checkBoxAdministrator.Checked)
@@ -457,7 +453,6 @@ namespace GarnoTor
                             }
                             else
                             {
-                                string _success = string.Empty;
                                 prstatus.Text = "Please wait... Loading Mailbox List";
                                 buttonConnect.Text = "Connected";
                                 if (checkBoxAdministrator.Checked)

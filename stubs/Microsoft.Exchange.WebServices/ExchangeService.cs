@@ -58,13 +58,6 @@ namespace Microsoft.Exchange.WebServices.Data
         public BasePropertySet BasePropertySet { get; set; }
     }
 
-    public class Mailbox
-    {
-        public Mailbox() { }
-        public Mailbox(string smtpAddress) { Address = smtpAddress; }
-        public string Address { get; set; }
-    }
-
     public class NameResolution
     {
         internal NameResolution(EmailAddress mailbox, Contact contact) { Mailbox = mailbox; Contact = contact; }

@@ -190,7 +190,6 @@ namespace GarnoTor
                     {
                         FolderView Viewtop = new FolderView(int.MaxValue);
                         exservices.FindFolders(WellKnownFolderName.MsgFolderRoot, Viewtop);
-                        connecting_thread = true;
 
                         try
                         {
@@ -204,6 +203,7 @@ namespace GarnoTor
                         {
 
                         }
+                        connecting_thread = true;
                     }
                     catch (Exception ex)
                     {
@@ -222,7 +222,6 @@ namespace GarnoTor
                     {
                         FolderView Viewtop = new FolderView(int.MaxValue);
                         exservices.FindFolders(WellKnownFolderName.MsgFolderRoot, Viewtop);
-                        connecting_thread = true;
                         try
                         {
                             string _textsetting = string.Empty;
@@ -235,6 +234,7 @@ namespace GarnoTor
                         {
 
                         }
+                        connecting_thread = true;
                     }
                     catch (Exception ex)
                     {
